@@ -1,0 +1,333 @@
+using System;
+using System.Drawing;
+using System.Collections;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.Data.OleDb;
+using Microsoft.Office.Interop.Excel;
+
+namespace brarotro
+{
+	/// <summary>
+	/// Summary description for frmRoomAttributes.
+	/// </summary>
+	public class frmRoomAttributes : System.Windows.Forms.Form
+	{
+		OleDbConnection             database = null;
+
+		/// <summary>
+		/// Static, so the room selection and chosen attribute outlive the dialog and are reused the
+		/// next time it opens in this process.
+		/// </summary>
+		static private ArrayList    m_calloutList = new ArrayList ();
+		static private string       m_attribute = "";
+
+		private System.Windows.Forms.RadioButton     m_insert;
+		private System.Windows.Forms.RadioButton     m_overwrite;
+		private System.Windows.Forms.GroupBox        newCells;
+		private System.Windows.Forms.Button          m_insertBoth;
+		private System.Windows.Forms.Button          m_insertAttribute;
+		private System.Windows.Forms.Button          m_insertCallout;
+		private System.Windows.Forms.ListBox         m_attributes;
+		private System.Windows.Forms.Label label2;
+		private System.Windows.Forms.ListBox         m_callouts;
+		private System.Windows.Forms.Label label1;
+		/// <summary>
+		/// Required designer variable.
+		/// </summary>
+		private System.ComponentModel.Container components = null;
+
+		public frmRoomAttributes( string db ) : base ()
+		{
+			//
+			// Required for Windows Form Designer support
+			//
+			InitializeComponent();
+
+			database = Connect.databases.GetConnection( db );
+		}
+
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if (components != null) 
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
+		#region Windows Form Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.m_insert = new System.Windows.Forms.RadioButton();
+			this.m_overwrite = new System.Windows.Forms.RadioButton();
+			this.newCells = new System.Windows.Forms.GroupBox();
+			this.m_insertBoth = new System.Windows.Forms.Button();
+			this.m_insertAttribute = new System.Windows.Forms.Button();
+			this.m_insertCallout = new System.Windows.Forms.Button();
+			this.m_attributes = new System.Windows.Forms.ListBox();
+			this.label2 = new System.Windows.Forms.Label();
+			this.m_callouts = new System.Windows.Forms.ListBox();
+			this.label1 = new System.Windows.Forms.Label();
+			this.SuspendLayout();
+			// 
+			// m_insert
+			// 
+			this.m_insert.Checked = true;
+			this.m_insert.Location = new System.Drawing.Point(215, 210);
+			this.m_insert.Name = "m_insert";
+			this.m_insert.Size = new System.Drawing.Size(136, 24);
+			this.m_insert.TabIndex = 35;
+			this.m_insert.TabStop = true;
+			this.m_insert.Text = "Insert New Rows";
+			// 
+			// m_overwrite
+			// 
+			this.m_overwrite.Location = new System.Drawing.Point(215, 186);
+			this.m_overwrite.Name = "m_overwrite";
+			this.m_overwrite.Size = new System.Drawing.Size(144, 24);
+			this.m_overwrite.TabIndex = 34;
+			this.m_overwrite.Text = "Overwrite Existing Cells";
+			// 
+			// newCells
+			// 
+			this.newCells.Location = new System.Drawing.Point(204, 170);
+			this.newCells.Name = "newCells";
+			this.newCells.Size = new System.Drawing.Size(175, 72);
+			this.newCells.TabIndex = 36;
+			this.newCells.TabStop = false;
+			this.newCells.Text = "New Cells";
+			// 
+			// m_insertBoth
+			// 
+			this.m_insertBoth.Location = new System.Drawing.Point(285, 280);
+			this.m_insertBoth.Name = "m_insertBoth";
+			this.m_insertBoth.Size = new System.Drawing.Size(100, 24);
+			this.m_insertBoth.TabIndex = 33;
+			this.m_insertBoth.Text = "Insert Both";
+			this.m_insertBoth.Click += new System.EventHandler(this.m_insertBoth_Click);
+			// 
+			// m_insertAttribute
+			// 
+			this.m_insertAttribute.Location = new System.Drawing.Point(178, 280);
+			this.m_insertAttribute.Name = "m_insertAttribute";
+			this.m_insertAttribute.Size = new System.Drawing.Size(100, 24);
+			this.m_insertAttribute.TabIndex = 32;
+			this.m_insertAttribute.Text = "Insert Attribute";
+			this.m_insertAttribute.Click += new System.EventHandler(this.m_insertAttribute_Click);
+			// 
+			// m_insertCallout
+			// 
+			this.m_insertCallout.Location = new System.Drawing.Point(46, 280);
+			this.m_insertCallout.Name = "m_insertCallout";
+			this.m_insertCallout.Size = new System.Drawing.Size(125, 24);
+			this.m_insertCallout.TabIndex = 31;
+			this.m_insertCallout.Text = "Insert Room Number";
+			this.m_insertCallout.Click += new System.EventHandler(this.m_insertCallout_Click);
+			// 
+			// m_attributes
+			// 
+			this.m_attributes.Items.AddRange(new object[] {
+															  "Area (Including Lighting Groups)",
+															  "Area (Not Including Lighting Groups)",
+															  "Room Type",
+															  "Room Cavity Ratio",
+															  "Perimeter",
+															  "RCR Height",
+															  "Ceiling Height",
+															  "Illuminance Category",
+															  "Lighting Power Density"});
+			this.m_attributes.Location = new System.Drawing.Point(192, 25);
+			this.m_attributes.Name = "m_attributes";
+			this.m_attributes.Size = new System.Drawing.Size(200, 134);
+			this.m_attributes.TabIndex = 30;
+			// 
+			// label2
+			// 
+			this.label2.Location = new System.Drawing.Point(192, 9);
+			this.label2.Name = "label2";
+			this.label2.Size = new System.Drawing.Size(168, 16);
+			this.label2.TabIndex = 29;
+			this.label2.Text = "Attribute";
+			// 
+			// m_callouts
+			// 
+			this.m_callouts.Location = new System.Drawing.Point(6, 25);
+			this.m_callouts.Name = "m_callouts";
+			this.m_callouts.SelectionMode = System.Windows.Forms.SelectionMode.MultiExtended;
+			this.m_callouts.Size = new System.Drawing.Size(175, 225);
+			this.m_callouts.TabIndex = 28;
+			// 
+			// label1
+			// 
+			this.label1.Location = new System.Drawing.Point(6, 9);
+			this.label1.Name = "label1";
+			this.label1.Size = new System.Drawing.Size(168, 16);
+			this.label1.TabIndex = 27;
+			this.label1.Text = "Room Number";
+			// 
+			// frmRoomAttributes
+			// 
+			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
+			this.ClientSize = new System.Drawing.Size(402, 312);
+			this.Controls.Add(this.m_insert);
+			this.Controls.Add(this.m_overwrite);
+			this.Controls.Add(this.newCells);
+			this.Controls.Add(this.m_insertBoth);
+			this.Controls.Add(this.m_insertAttribute);
+			this.Controls.Add(this.m_insertCallout);
+			this.Controls.Add(this.m_attributes);
+			this.Controls.Add(this.label2);
+			this.Controls.Add(this.m_callouts);
+			this.Controls.Add(this.label1);
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.Name = "frmRoomAttributes";
+			this.ShowInTaskbar = false;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+			this.Text = "Insert Room Attributes";
+			this.TopMost = true;
+			this.Load += new System.EventHandler(this.frmRoomAttributes_Load);
+			this.ResumeLayout(false);
+
+		}
+		#endregion
+
+		private void frmRoomAttributes_Load(object sender, System.EventArgs e)
+		{
+			// The overwrite choice lives in DMConstants, so it is shared with the other insert
+			// dialogs and the last one used sets it for all.
+			if( DMConstants.m_bOverwrite )
+			{
+				this.m_overwrite.Checked = true;
+			}
+			else
+			{
+				this.m_insert.Checked = true;
+			}          
+
+       		UIUtil uiUtil = new UIUtil(this.database);
+            uiUtil.LoadListBox ("select sNumber from tblRoomL order by sNumber", false, this.m_callouts, m_calloutList);
+
+            if( m_attribute != "" )
+            {
+                // The saved text must match a list entry exactly, as must every string compared in
+                // insertCells and GetAttribute.
+                this.m_attributes.SelectedItem = m_attribute;
+            }
+            else
+            {
+                // With nothing saved, the default is the first entry, area including lighting
+                // groups.
+                this.m_attributes.SelectedIndex = 0;
+            }
+		}
+
+		private void saveDialogSettings()
+		{
+			m_attribute = this.m_attributes.SelectedItem.ToString();
+			DMConstants.m_bOverwrite = this.m_overwrite.Checked;
+		}
+
+        private void insertCells( bool bInsertLabel, bool bInsertQuantity )
+        {
+            // Must run first: InsertCells below reads the saved m_attribute and
+            // DMConstants.m_bOverwrite, not the controls.
+            saveDialogSettings ();
+
+            InsertCells insertCells = new InsertCells ( bInsertLabel
+                                                      , bInsertQuantity
+												      , DMConstants.m_bOverwrite
+                                                      , this.m_callouts
+                                                      , m_calloutList
+                                                      , GetAttribute (m_attribute));
+
+            // Both area entries map to RoomArea1; this extra boolean tells them apart, true when
+            // lighting groups are included. Other attributes pass no extra argument.
+            if( m_attribute == "Area (Including Lighting Groups)" )
+            {
+                insertCells.AddPostBool( true );
+            }
+            else if( m_attribute == "Area (Not Including Lighting Groups)" )
+            {
+                insertCells.AddPostBool( false );
+            }
+            insertCells.DoInsert ();
+        }
+
+		/// <summary>
+		/// Maps a list entry to the name handed to InsertCells. Text not listed here yields an
+		/// empty string.
+		/// </summary>
+		private string GetAttribute( string att )
+		{
+			if( att == "Area (Including Lighting Groups)" )
+			{
+				return "RoomArea1";
+			}
+			else if( att == "Area (Not Including Lighting Groups)" )
+			{
+				return "RoomArea1";
+			}
+			else if( att == "Room Type" )
+			{
+				return "RoomGetType1";
+			}
+			else if( att == "Room Cavity Ratio" )
+			{
+				return "RoomRCR1";
+			}
+			else if( att == "Perimeter" )
+			{
+				return "RoomPerimeter1";
+			}
+			else if( att == "RCR Height" )
+			{
+				return "RoomRCRHeight1";
+			}
+			else if( att == "Ceiling Height" )
+			{
+				return "RoomCeilingHeight1";
+			}
+			else if( att == "Illuminance Category" )
+			{
+				return "RoomIC1";
+			}
+			else if( att == "Lighting Power Density" )
+			{
+				return "RoomLPD1";
+			}
+			return "";
+		}
+
+		/// <summary>
+		/// Room numbers only; the attribute button writes values only and the Both button writes
+		/// each.
+		/// </summary>
+		private void m_insertCallout_Click(object sender, System.EventArgs e)
+		{
+			insertCells( true, false );
+		}
+
+		private void m_insertAttribute_Click(object sender, System.EventArgs e)
+		{
+			insertCells( false, true );
+		}
+
+		private void m_insertBoth_Click(object sender, System.EventArgs e)
+		{
+			insertCells( true, true );
+		}
+	}
+}
