@@ -414,6 +414,14 @@ namespace brarotro
 				box.SetSelected(i, false);
 			}
 		}
+
+		/// <summary>
+		/// Total labels for GetPanelLabel, shown when nothing is chosen.
+		/// </summary>
+		public class PanelNames
+		{
+			public const string Wireways = "Wireways";
+		}
 	}
 
 	/// <summary>

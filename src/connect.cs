@@ -266,6 +266,16 @@ namespace brarotro
 			}
 		}
 
+		private void DoWirewayCount(Office.CommandBarButton cmdBarbutton, ref bool cancel)
+		{
+			string dbName = DBStorage.GetDB();
+			if (dbName != "")
+			{
+				frmWirewayCount frm = new frmWirewayCount(dbName);
+				frm.Show();
+			}
+		}
+
 		private void DoOneLineBreakerCount(Office.CommandBarButton cmdBarbutton, ref bool cancel)
 		{
 			string dbName = DBStorage.GetDB();

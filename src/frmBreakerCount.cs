@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 using System.Data.OleDb;
-using Excel;
+using Microsoft.Office.Interop.Excel;
 
 namespace brarotro
 {

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data.OleDb;
-using Excel;
+using Microsoft.Office.Interop.Excel;
 
 namespace brarotro
 {

@@ -8,7 +8,6 @@ using System.Data.OleDb;
 using Extensibility;
 //Excel Namespace
 using Excel = Microsoft.Office.Interop.Excel;
-using AddIn2;
 
 namespace brarotro
 {
@@ -412,7 +411,7 @@ namespace brarotro
 				activeCell.Value=UIUtil.GetPanelLabel( "Motor Control Centers", null,				comboVolts,
 														null,			null,						null,
 														comboVerticalBusAmps, comboHorizontalBusAmps, null,
-														comboMainBreaker,null,						comboMounting,
+														comboMainBreaker,						comboMounting,
 														comboNeutral,	null,						null,	
 														comboPoles,		comboLugs,					comboIGBus,	
 														null,			null,						null,	
