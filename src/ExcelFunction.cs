@@ -107,9 +107,9 @@ namespace brarotro
       }
 				
 		/// <summary>
-		/// Pushes "Start", the old value, the range and then the label, so the label ends on top
-		/// for GetNextUndoLabel. OnUndo puts the label on Excel's undo menu and binds it to the
-		/// "braroTroUndo" macro.
+		/// Pushes "Start", the old value, the range, the had-value flag and then the label, so the
+		/// label ends on top for GetNextUndoLabel. OnUndo puts the label on Excel's undo menu and
+		/// binds it to the "braroTroUndo" macro.
 		/// </summary>
 		public static void SaveActiveCell(string label)
 		{
@@ -121,6 +121,7 @@ namespace brarotro
          else
             undo.Push(rng.Value);
          undo.Push(rng);
+         undo.Push(true);
          undo.Push(label);
          Connect.excelApp.OnUndo(label,"braroTroUndo");
 		}
@@ -157,7 +158,7 @@ namespace brarotro
          sb1.Append("select count(*) from tblLtgL, tblLtgS");
          sb2.Append("where tblLtgL.ixLtgS = tblLtgS.ixLtgS and tblLtgS.LF_KEY = '" + ToSqlString(LF_KEY) + "'");
          if(drawing != "")
-            sb2.Append(" and tblLtgL.drawing = '" + ToSqlString(drawing) + "'");
+            sb2.Append(" and tblLtgL.sDrawing = '" + ToSqlString(drawing) + "'");
          if(layerSystem != "")
          {
             sb1.Append(", tblLayerSystem");
@@ -239,7 +240,7 @@ namespace brarotro
          if(layerSystem != "")
          {
             sb1.Append(", tblLayerSystem");
-            sb2.Append(" and tblLtgL.ixLayerSystem = tblLayerSystem.ixLayerSystem and tblLayerSystem.sDescription = '" + ToSqlString(layerSystem) + "'");
+            sb2.Append(" and tblPanel.ixLayerSystem = tblLayerSystem.ixLayerSystem and tblLayerSystem.sDescription = '" + ToSqlString(layerSystem) + "'");
          }
             int iCount = -1;
          OleDbDataReader drData = null;

@@ -235,12 +235,12 @@ namespace brarotro
                     }
                 }
 
-                // Insert mode keeps no per-cell values. The undo handler gets the list's item
-                // count and the active cell instead.
+                // Insert mode keeps no per-cell values. The undo handler gets the number of rows
+                // inserted and the active cell instead.
                 if(!overwrite)
                 {
                     // push the offset and the destination onto the stack
-                    ExcelFunction.undo.Push(theList.Items.Count);
+                    ExcelFunction.undo.Push(staticList.Count);
                     ExcelFunction.undo.Push(Connect.excelApp.ActiveCell);
                 }
             }

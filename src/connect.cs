@@ -505,8 +505,19 @@ namespace brarotro
 			}
 		}
 
+		/// <summary>
+		/// Hides the settings sheet, so the database path is not printed, and prints the active
+		/// workbook.
+		/// </summary>
 		private static void HideAndPrint()
 		{
+			Excel.Workbook wb = (Excel.Workbook) excelApp.ActiveWorkbook;
+			Excel.Worksheet wsElec = DBStorage.GetElecWorksheet(wb, false);
+			if (wsElec != null)
+			{
+				wsElec.Visible = Excel.XlSheetVisibility.xlSheetHidden;
+			}
+			wb.PrintOut();
 		}
 	}
 
@@ -554,10 +565,9 @@ namespace brarotro
 			Excel.Worksheet wsElec = GetElecWorksheet((Excel.Workbook) Connect.excelApp.ActiveWorkbook, false);
 			if (wsElec != null)
 			{
-				// The cast assumes the cell holds text or is empty; an empty cell gives null,
-				// which is not equal to "", so callers treat a sheet with a blank cell as having a
+				// The cast assumes the cell holds text or is empty; an empty cell reads as "", no
 				// database.
-				return (string) wsElec.get_Range(DBStorage.DatabaseCell, DBStorage.DatabaseCell).Value;
+				return (string) wsElec.get_Range(DBStorage.DatabaseCell, DBStorage.DatabaseCell).Value ?? "";
 			}
 			else
 			{
@@ -568,6 +578,9 @@ namespace brarotro
 		public static void SetDB()
 		{
 			bool bSetDB = true;
+			// The active sheet is kept so it can be reactivated at the end, because creating
+			// the settings sheet makes the new sheet active.
+			Excel.Worksheet wsCurr = (Excel.Worksheet) Connect.excelApp.ActiveSheet;
 			Excel.Worksheet wsElec = GetElecWorksheet((Excel.Workbook) Connect.excelApp.ActiveWorkbook, true);
 			object currValue = wsElec.get_Range(DBStorage.DatabaseCell, DBStorage.DatabaseCell).Value;
 			// The confirm prompt appears only when the cell already holds a string; a number or an
@@ -586,9 +599,6 @@ namespace brarotro
 
 			if (bSetDB)
 			{
-				// The active sheet is kept so it can be reactivated at the end, because creating
-				// the settings sheet makes the new sheet active.
-				Excel.Worksheet wsCurr = (Excel.Worksheet) Connect.excelApp.ActiveSheet;
 				OpenFileDialog myOpenFileDialog = new OpenFileDialog();
 				if (Connect.excelApp.ActiveWorkbook.Path.ToString() != "")
 				{

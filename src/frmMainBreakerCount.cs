@@ -149,7 +149,7 @@ namespace brarotro
 		private void OK_Click(object sender, System.EventArgs e)
 		{
 			// These values are saved for the next open before the formula is built.
-			m_sDeviceType = UIUtil.GetComboWithAllValue(comboDeviceType);
+			m_sDeviceType = comboDeviceType.SelectedItem.ToString();
 			m_sAmps = UIUtil.GetComboWithAllValue(comboAmps);
 			m_sAIC = UIUtil.GetComboWithAllValue(comboAIC);
 
