@@ -11,14 +11,19 @@ public class CountTests
 {
 	readonly ExcelFunction counts = new ExcelFunction();
 
+	int LF(string key, string drawing, string layerSystem)
+	{
+		return Host.CloseModal(() => counts.LFCount(Host.Db, key, drawing, layerSystem));
+	}
+
 	[Fact]
 	public void LFCountCountsTheFixturesOfEachFilter()
 	{
-		Assert.Equal(3, counts.LFCount(Host.Db, "A", "", ""));
-		Assert.Equal(2, counts.LFCount(Host.Db, "A", "E1", ""));
-		Assert.Equal(2, counts.LFCount(Host.Db, "A", "", "Normal"));
-		Assert.Equal(1, counts.LFCount(Host.Db, "A", "E1", "Normal"));
-		Assert.Equal(1, counts.LFCount(Host.Db, "C's", "", ""));
+		Assert.Equal(3, LF("A", "", ""));
+		Assert.Equal(2, LF("A", "E1", ""));
+		Assert.Equal(2, LF("A", "", "Normal"));
+		Assert.Equal(1, LF("A", "E1", "Normal"));
+		Assert.Equal(1, LF("C's", "", ""));
 	}
 
 	[Theory]
@@ -38,17 +43,15 @@ public class CountTests
 	public void OneLineDeviceCountCountsThePanelsOfEachFilter(int expected, string volts, string busAmps, string mainBreakerAmps,
 		string mounting, string neutral, string poles, string lugs, string igBus, string aic, string layerSystem)
 	{
-		Assert.Equal(expected, counts.OneLineDeviceCount(Host.Db, "Panel", volts, busAmps, mainBreakerAmps, mounting, neutral, poles, lugs, igBus, aic, layerSystem));
+		Assert.Equal(expected, Host.CloseModal(() => counts.OneLineDeviceCount(Host.Db, "Panel", volts, busAmps, mainBreakerAmps, mounting, neutral, poles, lugs, igBus, aic, layerSystem)));
 	}
 
 	[Fact]
 	public void AFailingQueryCountsMinusOne()
 	{
 		string empty = Path.GetTempFileName();
-		int lf = 0, panels = 0;
-		Host.CloseModal(() => lf = counts.LFCount(empty, "A", "", ""));
-		Host.CloseModal(() => panels = counts.OneLineDeviceCount(empty, "Panel", "", "", "", "", "", "", "", "", "", ""));
-		Assert.Equal(new[] { -1, -1 }, new[] { lf, panels });
+		Assert.Equal(-1, Host.CloseModal(() => counts.LFCount(empty, "A", "", "")));
+		Assert.Equal(-1, Host.CloseModal(() => counts.OneLineDeviceCount(empty, "Panel", "", "", "", "", "", "", "", "", "", "")));
 	}
 
 	[Fact]

@@ -67,8 +67,8 @@ public class Host : IDisposable
 	// Clicks the Electrical menu item and returns the dialog it opened.
 	public T Open<T>(params string[] path) where T : Form
 	{
-		Item("Worksheet Menu Bar", new[] { "Electrical" }.Concat(path).ToArray()).Execute();
-		return Application.OpenForms.OfType<T>().Last();
+		Office.CommandBarControl item = Item("Worksheet Menu Bar", new[] { "Electrical" }.Concat(path).ToArray());
+		return CloseModal(() => { item.Execute(); return Application.OpenForms.OfType<T>().Last(); });
 	}
 
 	public static Control Find(Form form, string name)
@@ -92,7 +92,7 @@ public class Host : IDisposable
 
 	public static void Click(Form form, string name)
 	{
-		((Button) Find(form, name)).PerformClick();
+		CloseModal(() => { ((Button) Find(form, name)).PerformClick(); return 0; });
 	}
 
 	public Excel.Range Cell(int row, int column)
@@ -105,8 +105,9 @@ public class Host : IDisposable
 		return Cell(row, column).Value;
 	}
 
-	// Answers the modal window that the call opens (a message box or a file dialog) by closing it.
-	public static void CloseModal(Action call)
+	// Answers the modal window that the call opens (a message box or a file dialog) by closing it,
+	// so that no error box leaves the run waiting.
+	public static T CloseModal<T>(Func<T> call)
 	{
 		Timer timer = new Timer { Interval = 200 };
 		timer.Tick += delegate
@@ -118,8 +119,9 @@ public class Host : IDisposable
 			}
 		};
 		timer.Start();
-		call();
+		T result = call();
 		timer.Dispose();
+		return result;
 	}
 
 	public void Dispose()

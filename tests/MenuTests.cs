@@ -65,7 +65,7 @@ public class MenuTests
 	{
 		using (Host host = new Host(false))
 		{
-			Host.CloseModal(() => host.Item("Worksheet Menu Bar", "Electrical", "Select Database...").Execute());
+			Host.CloseModal(() => { host.Item("Worksheet Menu Bar", "Electrical", "Select Database...").Execute(); return 0; });
 			Assert.Equal("Sheet1", host.Sheet.Name);
 			Assert.NotNull(DBStorage.GetElecWorksheet(host.App.ActiveWorkbook, false));
 		}
