@@ -137,11 +137,6 @@ namespace Microsoft.Office.Interop.Excel
 			get { return sheets.First(s => s.Name == (string) index); }
 		}
 
-		public int Count
-		{
-			get { return sheets.Count; }
-		}
-
 		// A new sheet is named after the count and becomes the active sheet.
 		public object Add(object Before, object After, object Count, object Type)
 		{

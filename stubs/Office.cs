@@ -14,7 +14,7 @@ namespace Microsoft.Office.Core
 
 	public delegate void _CommandBarButtonEvents_ClickEventHandler(CommandBarButton Ctrl, ref bool CancelDefault);
 
-	public class CommandBars : IEnumerable
+	public class CommandBars
 	{
 		private readonly List<CommandBar> bars = new List<CommandBar>();
 
@@ -28,11 +28,6 @@ namespace Microsoft.Office.Core
 		public CommandBar this[object index]
 		{
 			get { return bars.Find(b => b.Name == (string) index) ?? throw new System.ArgumentException("No command bar " + index); }
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return bars.GetEnumerator();
 		}
 	}
 
