@@ -109,12 +109,19 @@ namespace brarotro
 		/// <summary>
 		/// Pushes "Start", the old value, the range, the had-value flag and then the label, so the
 		/// label ends on top for GetNextUndoLabel. OnUndo puts the label on Excel's undo menu and
-		/// binds it to the "braroTroUndo" macro.
+		/// binds it to the "braroTroUndo" macro. This form saves the active cell.
 		/// </summary>
 		public static void SaveActiveCell(string label)
 		{
+         SaveActiveCell(label, Connect.excelApp.ActiveCell);
+		}
+
+		/// <summary>
+		/// Saves rng, the cell about to be written, for undo as the one-argument form does.
+		/// </summary>
+		public static void SaveActiveCell(string label, Excel.Range rng)
+		{
          undo.Push("Start");
-         Excel.Range rng = Connect.excelApp.ActiveCell;
          // An empty cell is saved as "".
          if(rng.Value == null)
             undo.Push("");

@@ -353,7 +353,7 @@ namespace brarotro
 
 			if (bInsertQuantity)
 			{
-				ExcelFunction.SaveActiveCell("Undo Insert Bus Gutter Quantity");
+				ExcelFunction.SaveActiveCell("Undo Insert Bus Gutter Quantity", beforeSelection);
                 // Writes straight into the cell, inserting no rows: the database cell reference,
                 // then the eight slots in index order.
                 beforeSelection.Value = "=BusGutterCount1('" + DBStorage.DMWorksheet + "'!" +     	

@@ -302,7 +302,7 @@ namespace brarotro
 			if(bInsertQuantity)
 			{
 				// Write formula
-				ExcelFunction.SaveActiveCell("Undo Insert Equipment Quantity");
+				ExcelFunction.SaveActiveCell("Undo Insert Equipment Quantity", rActiveCell);
 				// The amps are passed as the raw box text, not the parsed values. Validating
 				// resets text that does not parse to "0", so the formula gets a number.
 				rActiveCell.Value2 = "=EquipmentCount1('"

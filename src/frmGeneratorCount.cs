@@ -208,7 +208,7 @@ namespace brarotro
 			
 			if(bInsertQuantity)
 			{
-				ExcelFunction.SaveActiveCell("Undo Insert Generator Quantity");
+				ExcelFunction.SaveActiveCell("Undo Insert Generator Quantity", rActiveCell);
 				// The arguments follow the mStrings order: volts, kVA, layer system.
 				rActiveCell.Value2 = "=GeneratorCount1('"
 					+ DBStorage.DMWorksheet

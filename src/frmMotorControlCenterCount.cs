@@ -424,7 +424,7 @@ namespace brarotro
 
 			if(bInsertQuantity)
 			{
-				ExcelFunction.SaveActiveCell("Undo Insert MCC Quantity");
+				ExcelFunction.SaveActiveCell("Undo Insert MCC Quantity", activeCell);
 				// The sheet name is single-quoted so names with spaces still parse. Arguments
 				// follow the mStrings index order.
 				activeCell.Value=	"=MotorControlCenterCount1('"	+ DBStorage.DMWorksheet +	"'!"	+ DBStorage.DatabaseCell + 	", " +

@@ -248,7 +248,7 @@ namespace brarotro
 
 			if (bInsertQuantity)
 			{
-				ExcelFunction.SaveActiveCell("Undo Insert Enclosed Breaker Quantity");
+				ExcelFunction.SaveActiveCell("Undo Insert Enclosed Breaker Quantity", rCurrCell);
 				rCurrCell.Value = "=OneLineBreakerCount1('" + DBStorage.DMWorksheet + "'!" + DBStorage.DatabaseCell +
 					", " + UIUtil.ToExcelString(mStrings[0]) +
 					", " + UIUtil.ToExcelString(mStrings[3]) +

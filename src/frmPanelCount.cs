@@ -302,7 +302,7 @@ namespace brarotro
 
 			if (bInsertQuantity)
 			{
-				ExcelFunction.SaveActiveCell("Undo Insert Panel Quantity");
+				ExcelFunction.SaveActiveCell("Undo Insert Panel Quantity", rCurrCell);
 				rCurrCell.Value = "=OneLineDeviceCount('" + DBStorage.DMWorksheet + "'!" + DBStorage.DatabaseCell + ", \"Panel\"" +
 					", " + UIUtil.ToExcelString(mStrings[2]) +
 					", " + UIUtil.ToExcelString(mStrings[3]) +

@@ -284,7 +284,7 @@ namespace brarotro
 
 			if (bInsertQuantity)
 			{
-				ExcelFunction.SaveActiveCell("Undo Insert Switchboard Quantity");
+				ExcelFunction.SaveActiveCell("Undo Insert Switchboard Quantity", rCurrCell);
 				rCurrCell.Value = "=SwitchboardCount1('" + DBStorage.DMWorksheet + "'!" + DBStorage.DatabaseCell +
 					", " + UIUtil.ToExcelString(mStrings[2]) +
 					", " + UIUtil.ToExcelString(mStrings[3]) +

@@ -248,7 +248,7 @@ namespace brarotro
 
 			if (bInsertQuantity)
 			{
-				ExcelFunction.SaveActiveCell("Undo Insert Transfer Switch Quantity");
+				ExcelFunction.SaveActiveCell("Undo Insert Transfer Switch Quantity", rCurrCell);
 				rCurrCell.Value = "=TransferSwitchCount1('" + DBStorage.DMWorksheet + "'!" + DBStorage.DatabaseCell +
 					", " + UIUtil.ToExcelString(mStrings[0]) +
 					", " + UIUtil.ToExcelString(mStrings[1]) +

@@ -230,7 +230,7 @@ namespace brarotro
 
 			if (bInsertQuantity)
 			{
-				ExcelFunction.SaveActiveCell("Undo Insert Transformer Quantity");
+				ExcelFunction.SaveActiveCell("Undo Insert Transformer Quantity", rCurrCell);
 				rCurrCell.Value = "=TransformerCount1('" + DBStorage.DMWorksheet + "'!" + DBStorage.DatabaseCell +
 					", " + UIUtil.ToExcelString(mStrings[0]) +
 					", " + UIUtil.ToExcelString(mStrings[1]) +

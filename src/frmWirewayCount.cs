@@ -300,8 +300,8 @@ namespace brarotro
 
             if(bInsertLabel) 
             {
-                // The active cell is saved before each write so that the matching undo entry can
-                // restore it.
+                // The cell about to be written is saved before each write so that the matching
+                // undo entry can restore it.
                 ExcelFunction.SaveActiveCell("Undo Insert Wireway Label");
 
                 rCurrCell.Value = UIUtil.GetPanelLabel(UIUtil.PanelNames.Wireways, 
@@ -315,7 +315,7 @@ namespace brarotro
 
             if(bInsertQuantity) 
             {
-                ExcelFunction.SaveActiveCell("Undo Insert Wireway Quantity");
+                ExcelFunction.SaveActiveCell("Undo Insert Wireway Quantity", rCurrCell);
 
                 // The first argument is the database cell on the RENRITIA worksheet. The seven
                 // values follow in mStrings index order, which must match WirewayCount1's

@@ -20,16 +20,20 @@ public class UndoTests
 	}
 
 	[Fact]
-	public void UndoOfASingleCellInsertBringsTheOldValueBack()
+	public void UndoOfASingleCellInsertBothBringsTheQuantityCellBackThenTheLabelCell()
 	{
 		using (Host host = new Host())
 		{
-			host.Cell(1, 1).Value = "old";
+			host.Cell(1, 1).Value = "old label";
+			host.Cell(1, 2).Value = "old quantity";
 			frmGeneratorCount form = host.Open<frmGeneratorCount>("One Line Devices", "Generator");
-			Host.Click(form, "btnInsertLabel");
-			Assert.Equal("Undo Insert Generator Label", new ExcelFunction().GetNextUndoLabel());
+			Host.Click(form, "btnInsertBoth");
+			Assert.Equal("Undo Insert Generator Quantity", new ExcelFunction().GetNextUndoLabel());
 			new ExcelFunction().DoUndo();
-			Assert.Equal("old", host.Value(1, 1));
+			Assert.Equal("old quantity", host.Value(1, 2));
+			Assert.NotEqual("old label", host.Value(1, 1));
+			new ExcelFunction().DoUndo();
+			Assert.Equal("old label", host.Value(1, 1));
 		}
 	}
 
