@@ -106,7 +106,15 @@ class ExcelWindow : Form
 			if (grid.CurrentCell != null)
 				Cell(grid.CurrentCell.RowIndex + 1, grid.CurrentCell.ColumnIndex + 1).Select();
 		};
-		grid.CellEndEdit += (sender, e) => Cell(e.RowIndex + 1, e.ColumnIndex + 1).Value = grid[e.ColumnIndex, e.RowIndex].Value;
+		// Only text that the user changed reaches the sheet; an edit left as it began writes
+		// nothing, so what a dialog wrote into the cell meanwhile stays.
+		object editStart = null;
+		grid.CellBeginEdit += (sender, e) => editStart = grid[e.ColumnIndex, e.RowIndex].Value;
+		grid.CellEndEdit += (sender, e) =>
+		{
+			if (Convert.ToString(grid[e.ColumnIndex, e.RowIndex].Value) != Convert.ToString(editStart))
+				Cell(e.RowIndex + 1, e.ColumnIndex + 1).Value = grid[e.ColumnIndex, e.RowIndex].Value;
+		};
 		Controls.Add(grid);
 		Controls.Add(menu);
 		MainMenuStrip = menu;
