@@ -213,8 +213,8 @@ namespace brarotro
          StringBuilder sb2 = new StringBuilder();
          sb1.Append("select count(*) from tblPanel");
          int iPanelType = -1;
-         if(panelType == "Panel")
-            iPanelType = 0;
+         if(Array.IndexOf(DMConstants.OneLineNames, panelType) >= 0)
+            iPanelType = (int) DMConstants.ConvertPanelString(panelType);
          sb2.Append("where iPanelType = " + iPanelType.ToString());
          if(volts != "")
             sb2.Append(" and volts = '" + ToSqlString(volts) + "'");

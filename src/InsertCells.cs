@@ -116,14 +116,14 @@ namespace brarotro
         // for speed.
         public Excel.Range DoInsert()
         {
-            // Push a start element to cause Undo to stop processing 
-            ExcelFunction.undo.Push("Start");
-
             Excel.Range retRange = Connect.excelApp.ActiveCell;
 
             // return if both options are unchecked
             if(!insertLabel && !insertQuantity)
                 return retRange;
+
+            // Push a start element to cause Undo to stop processing 
+            ExcelFunction.undo.Push("Start");
 
             // Store the current calculation mode for the user
             Excel.XlCalculation calculation = Connect.excelApp.Calculation;

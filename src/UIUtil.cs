@@ -292,7 +292,7 @@ namespace brarotro
 				sType = UIUtil.GetComboWithAllValue(comboDisconnectType);
 				sValue = UIUtil.GetComboWithAllValue(comboDisconnectAmps);
 
-				if ((sType == "") && (sValue == ""))
+				if (sValue == "")
 				{
 					return "";
 				}
@@ -400,11 +400,14 @@ namespace brarotro
 
 		public void LoadFloorsAndRooms(ListBox lbFloors, ArrayList mFloors, ListBox lbRooms, ArrayList mRooms)
 		{
-			LoadListBox("select sDescription from tblFloor order by sDescription", false, lbFloors, mFloors);
-			// The placeholder goes in after loading, so it stays first above the sorted names.
+			LoadListBox("select sDescription from tblFloor order by sDescription", false, lbFloors, new ArrayList());
+			// The placeholder goes in after loading, so it stays first above the sorted names. The
+			// saved choices are selected once it is there, so a saved placeholder is too.
 			lbFloors.Items.Insert(0, "<Not on a Floor>");
-			LoadListBox("select sNumber from tblRoomL order by sNumber", false, lbRooms, mRooms);
+			SetListBox(lbFloors, mFloors);
+			LoadListBox("select sNumber from tblRoomL order by sNumber", false, lbRooms, new ArrayList());
 			lbRooms.Items.Insert(0, "<Not in a Room>");
+			SetListBox(lbRooms, mRooms);
 		}
 
 		public static void ClearListBox(ListBox box)

@@ -205,8 +205,12 @@ namespace brarotro
 			}
 
 			UIUtil utility = new UIUtil(database);
-			// No attribute is reselected here, so m_attributes opens with nothing selected.
 			utility.LoadListBox("select sName from tblLtgGroup order by sName", false, m_callouts, m_calloutList);
+			// On the first open nothing is saved yet, so the first attribute is selected instead.
+			if (m_attribute != "")
+				m_attributes.SelectedItem = m_attribute;
+			else
+				m_attributes.SelectedIndex = 0;
 		}
 		private void saveDialogSettings()
 		{

@@ -220,7 +220,8 @@ namespace brarotro
                 // text.
                 this.m_ltgGroups.SelectedItem = ltgGroup;
             }
-            else
+            // Nothing saved, or a saved name no longer in the list, selects the first entry.
+            if( this.m_ltgGroups.SelectedIndex < 0 )
             {
                 this.m_ltgGroups.SelectedIndex = 0;
             }

@@ -47,6 +47,12 @@ public class CountTests
 	}
 
 	[Fact]
+	public void OneLineDeviceCountCountsEachOneLineDeviceType()
+	{
+		Assert.Equal(1, Host.CloseModal(() => counts.OneLineDeviceCount(Host.Db, "Transformer", "", "", "", "", "", "", "", "", "", "")));
+	}
+
+	[Fact]
 	public void AFailingQueryCountsMinusOne()
 	{
 		string empty = Path.GetTempFileName();

@@ -1,3 +1,4 @@
+using System.Data.OleDb;
 using System.Windows.Forms;
 using brarotro;
 using Xunit;
@@ -53,6 +54,26 @@ public class DialogTests
 		}
 	}
 
+	[Fact]
+	public void LightFixtureQuantityChoosesTheSameFloorsAndRoomsNextTime()
+	{
+		using (Host host = new Host())
+		{
+			frmLFCount form = host.Open<frmLFCount>("Lighting", "Light Fixture Quantity");
+			Overwrite(form, "overwrite", true);
+			Host.Pick(form, "callouts", "A");
+			Host.Pick(form, "lbFloors", "<Not on a Floor>");
+			Host.Pick(form, "lbRooms", "<Not in a Room>", "102");
+			Host.Click(form, "btnInsertQuantity");
+			object first = host.Value(1, 1);
+			form.Close();
+			form = host.Open<frmLFCount>("Lighting", "Light Fixture Quantity");
+			Host.Click(form, "btnInsertQuantity");
+			Assert.Equal(first, host.Value(1, 1));
+			Assert.Contains("\"FLOOR:<Not on a Floor>\", \"ROOM:<Not in a Room>\", \"ROOM:102\")", (string) first);
+		}
+	}
+
 	// Picks the rows and the attribute, clicks Insert Both and returns the two rows written.
 	static object[] Attribute<T>(string menu, string item, string list, string choice, params string[] rows) where T : Form
 	{
@@ -82,6 +103,24 @@ public class DialogTests
 	}
 
 	[Fact]
+	public void LightingGroupAttributesShowsTheAttributeItInserts()
+	{
+		using (Host host = new Host())
+		{
+			frmLtgGroupAttributes form = host.Open<frmLtgGroupAttributes>("Lighting", "Lighting Group Attributes");
+			Overwrite(form, "m_overwrite", true);
+			Host.Pick(form, "m_callouts", "G1");
+			Host.Pick(form, "m_attributes", "Length");
+			Host.Click(form, "m_insertAttribute");
+			form.Close();
+			form = host.Open<frmLtgGroupAttributes>("Lighting", "Lighting Group Attributes");
+			Assert.Equal("Length", ((ListBox) Host.Find(form, "m_attributes")).SelectedItem);
+			Host.Click(form, "m_insertAttribute");
+			Assert.Equal("=LtgGroupLength1(" + Db + ", \"G1\")", host.Value(1, 1));
+		}
+	}
+
+	[Fact]
 	public void RoomAttributes()
 	{
 		Assert.Equal(new object[] { "101", "=RoomArea1(" + Db + ", \"101\", FALSE)", "102", "=RoomArea1(" + Db + ", \"102\", FALSE)" },
@@ -100,6 +139,26 @@ public class DialogTests
 	{
 		Assert.Equal(new object[] { "101", "=RoomLtgWatts1(" + Db + ", \"101\", \"G2\")", "103", "=RoomLtgWatts1(" + Db + ", \"103\", \"G2\")" },
 			Attribute<frmRoomLtgWatts>("Rooms", "Room Lighting Watts", "m_ltgGroups", "G2", "101", "103"));
+	}
+
+	[Fact]
+	public void RoomLightingWattsFallsBackToTheFirstGroupWhenTheSavedOneIsGone()
+	{
+		using (Host host = new Host())
+		{
+			OleDbConnection db = Connect.databases.GetConnection(Host.Db);
+			new OleDbCommand("insert into tblLtgGroup values ('G3')", db).ExecuteReader().Close();
+			frmRoomLtgWatts form = host.Open<frmRoomLtgWatts>("Rooms", "Room Lighting Watts");
+			Overwrite(form, "m_overwrite", true);
+			Host.Pick(form, "m_callouts", "101");
+			Host.Pick(form, "m_ltgGroups", "G3");
+			Host.Click(form, "m_insertAttribute");
+			new OleDbCommand("delete from tblLtgGroup where sName = 'G3'", db).ExecuteReader().Close();
+			form.Close();
+			form = host.Open<frmRoomLtgWatts>("Rooms", "Room Lighting Watts");
+			Host.Click(form, "m_insertAttribute");
+			Assert.Equal("=RoomLtgWatts1(" + Db + ", \"101\", \"G1\")", host.Value(1, 1));
+		}
 	}
 
 	// Row 2 is the active row; Insert New Rows puts the two items above it, each a copy of it.

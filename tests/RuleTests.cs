@@ -23,6 +23,7 @@ public class RuleTests
 	{
 		Assert.Equal("Main Lugs Only", Label("Main Lugs Only", "100", "", "", ""));
 		Assert.Equal("Breaker, 100 A", Label("Breaker", "100", "", "", ""));
+		Assert.Equal("Breaker", Label("Breaker", "", "", "", ""));
 		Assert.Equal("100 A Main Disconnect", Label("", "100", "", "", ""));
 		Assert.Equal("IG Bus, Not K-Rated", Label("", "", "Yes", "No", ""));
 		Assert.Equal("No IG Bus, K-Rated", Label("", "", "No", "Yes", ""));

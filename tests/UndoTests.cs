@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Windows.Forms;
 using brarotro;
 using Xunit;
@@ -13,6 +14,8 @@ public class UndoTests
 			frmInsertLabels form = host.Open<frmInsertLabels>("Quick Insert Label", "Lighting Group");
 			Host.Pick(form, "m_labelList", "G1", "G2");
 			Host.Click(form, "m_insert");
+			// An insert of neither label nor quantity leaves no undo entry of its own.
+			new InsertCells(false, false, true, (ListBox) Host.Find(form, "m_labelList"), new ArrayList(), "").DoInsert();
 			new ExcelFunction().DoUndo();
 			Assert.Equal(new object[] { "old", null }, new[] { host.Value(1, 1), host.Value(2, 1) });
 			Assert.False(new ExcelFunction().CanUndo());
