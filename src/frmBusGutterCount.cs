@@ -317,58 +317,63 @@ namespace brarotro
             // Screen redraw stays off while cells are written.
             Connect.excelApp.ScreenUpdating = false;
 
-			if (bInsertLabel)
-			{
-				ExcelFunction.SaveActiveCell("Undo Insert Bus Gutter Label");
-                // Positional arguments. Null fills slots this dialog has no control for, so the
-                // order must match GetPanelLabel's parameters.
-                beforeSelection.Value = UIUtil.GetPanelLabel("Bus Gutters and Bus Ducts",
-					null,
-					comboVolts,
-					null,
-					null,
-					comboBusAmps,
-					null,
-					null,
-					null,
-					null,
-					comboMounting,
-					null,
-					null,
-					comboTaps,
-					null,
-					comboLugs,
-					comboIGBus,
-					null,
-					null,
-					null,
-					null,
-					null,
-					comboAIC,
-					comboLayerSystem);
-                // Only the target moves, not the selection. With Insert Both from A5, the label
-                // goes in A5 and the formula in B5. Quantity alone writes A5.
-                beforeSelection = beforeSelection.get_Offset(0, 1);
-			}
+            try
+            {
+				if (bInsertLabel)
+				{
+					ExcelFunction.SaveActiveCell("Undo Insert Bus Gutter Label");
+                    // Positional arguments. Null fills slots this dialog has no control for, so the
+                    // order must match GetPanelLabel's parameters.
+                    beforeSelection.Value = UIUtil.GetPanelLabel("Bus Gutters and Bus Ducts",
+						null,
+						comboVolts,
+						null,
+						null,
+						comboBusAmps,
+						null,
+						null,
+						null,
+						null,
+						comboMounting,
+						null,
+						null,
+						comboTaps,
+						null,
+						comboLugs,
+						comboIGBus,
+						null,
+						null,
+						null,
+						null,
+						null,
+						comboAIC,
+						comboLayerSystem);
+                    // Only the target moves, not the selection. With Insert Both from A5, the label
+                    // goes in A5 and the formula in B5. Quantity alone writes A5.
+                    beforeSelection = beforeSelection.get_Offset(0, 1);
+				}
 
-			if (bInsertQuantity)
-			{
-				ExcelFunction.SaveActiveCell("Undo Insert Bus Gutter Quantity", beforeSelection);
-                // Writes straight into the cell, inserting no rows: the database cell reference,
-                // then the eight slots in index order.
-                beforeSelection.Value = "=BusGutterCount1('" + DBStorage.DMWorksheet + "'!" +     	
-					DBStorage.DatabaseCell + ", " +
-					UIUtil.ToExcelString(mStrings[0]) + ", " + 
-					UIUtil.ToExcelString(mStrings[1]) + ", " +
-					UIUtil.ToExcelString(mStrings[2]) + ", " + 
-					UIUtil.ToExcelString(mStrings[3]) + ", " +
-					UIUtil.ToExcelString(mStrings[4]) + ", " +
-					UIUtil.ToExcelString(mStrings[5]) + ", " + 
-					UIUtil.ToExcelString(mStrings[6]) + ", " +
-					UIUtil.ToExcelString(mStrings[7]) + ")";
-			}
-
-            Connect.excelApp.ScreenUpdating = true;
+				if (bInsertQuantity)
+				{
+					ExcelFunction.SaveActiveCell("Undo Insert Bus Gutter Quantity", beforeSelection);
+                    // Writes straight into the cell, inserting no rows: the database cell reference,
+                    // then the eight slots in index order.
+                    beforeSelection.Value = "=BusGutterCount1('" + DBStorage.DMWorksheet + "'!" +     	
+						DBStorage.DatabaseCell + ", " +
+						UIUtil.ToExcelString(mStrings[0]) + ", " + 
+						UIUtil.ToExcelString(mStrings[1]) + ", " +
+						UIUtil.ToExcelString(mStrings[2]) + ", " + 
+						UIUtil.ToExcelString(mStrings[3]) + ", " +
+						UIUtil.ToExcelString(mStrings[4]) + ", " +
+						UIUtil.ToExcelString(mStrings[5]) + ", " + 
+						UIUtil.ToExcelString(mStrings[6]) + ", " +
+						UIUtil.ToExcelString(mStrings[7]) + ")";
+				}
+            }
+            finally
+            {
+                Connect.excelApp.ScreenUpdating = true;
+            }
 		}
 
 		private void btnInsertLabel_Click(object sender, System.EventArgs e)

@@ -272,50 +272,55 @@ namespace brarotro
 			// end.
 			Connect.excelApp.ScreenUpdating = false;
 
-			if(bInsertLabel)
+			try
 			{
-				// Build strings
-				StringBuilder sbLabel = new StringBuilder("");
-				// Each present part gets a leading ", ", and the first one is stripped below. For
-				// example, volts "480V 3P 4W" with amps 100 and 400 gives "480V 3P 4W, 100 - 400
-				// A".
-				if(mDisconnect != "<All>"){sbLabel.Append(", " + mDisconnect);}
-				if(mVolts != "<All>"){sbLabel.Append(", " + mVolts);}
-				if(mLayerSystem != "<All>"){sbLabel.Append(", " + mLayerSystem);}
-				if(mAmpsMin != 0 && mAmpsMax != 0){sbLabel.Append(", " + mAmpsMin.ToString() + " - " + mAmpsMax.ToString() + " A");}
-				else if(mAmpsMin != 0){sbLabel.Append(", Min. " + mAmpsMin.ToString() + " A");}
-				else if(mAmpsMax != 0){sbLabel.Append(", Max. " + mAmpsMax.ToString() + " A");}
-			
-				// Write label
-				ExcelFunction.SaveActiveCell("Undo Insert Equipment Label");
-				// If every filter is "<All>" and both amps are 0, nothing was appended, so the
-				// generic text is written instead.
-				if(sbLabel.Length > 0)
+				if(bInsertLabel)
 				{
-					sbLabel.Remove(0, 2);
-					rActiveCell.Value2 = UIUtil.ToExcel(sbLabel.ToString());
-				}else{rActiveCell.Value2 = "Total Equipment Disconnects";}
-				// When both are inserted, the formula goes into the cell right of the label.
-				rActiveCell = rActiveCell.Offset[0, 1];
-			}
+					// Build strings
+					StringBuilder sbLabel = new StringBuilder("");
+					// Each present part gets a leading ", ", and the first one is stripped below. For
+					// example, volts "480V 3P 4W" with amps 100 and 400 gives "480V 3P 4W, 100 - 400
+					// A".
+					if(mDisconnect != "<All>"){sbLabel.Append(", " + mDisconnect);}
+					if(mVolts != "<All>"){sbLabel.Append(", " + mVolts);}
+					if(mLayerSystem != "<All>"){sbLabel.Append(", " + mLayerSystem);}
+					if(mAmpsMin != 0 && mAmpsMax != 0){sbLabel.Append(", " + mAmpsMin.ToString() + " - " + mAmpsMax.ToString() + " A");}
+					else if(mAmpsMin != 0){sbLabel.Append(", Min. " + mAmpsMin.ToString() + " A");}
+					else if(mAmpsMax != 0){sbLabel.Append(", Max. " + mAmpsMax.ToString() + " A");}
 			
-			if(bInsertQuantity)
-			{
-				// Write formula
-				ExcelFunction.SaveActiveCell("Undo Insert Equipment Quantity", rActiveCell);
-				// The amps are passed as the raw box text, not the parsed values. Validating
-				// resets text that does not parse to "0", so the formula gets a number.
-				rActiveCell.Value2 = "=EquipmentCount1('"
-					+ DBStorage.DMWorksheet
-					+ "'!" + DBStorage.DatabaseCell + ", "
-					+ tbAmpsMin.Text + ", "
-					+ tbAmpsMax.Text + ", "
-					+ UIUtil.ToExcelString(UIUtil.GetComboWithAllValue(comboDisconnect)) + ", "
-					+ UIUtil.ToExcelString(UIUtil.GetComboWithAllValue(comboVolts)) + ", "
-					+ UIUtil.ToExcelString(UIUtil.GetComboWithAllValue(comboLayerSystem)) + ")";
+					// Write label
+					ExcelFunction.SaveActiveCell("Undo Insert Equipment Label");
+					// If every filter is "<All>" and both amps are 0, nothing was appended, so the
+					// generic text is written instead.
+					if(sbLabel.Length > 0)
+					{
+						sbLabel.Remove(0, 2);
+						rActiveCell.Value2 = UIUtil.ToExcel(sbLabel.ToString());
+					}else{rActiveCell.Value2 = "Total Equipment Disconnects";}
+					// When both are inserted, the formula goes into the cell right of the label.
+					rActiveCell = rActiveCell.Offset[0, 1];
+				}
+			
+				if(bInsertQuantity)
+				{
+					// Write formula
+					ExcelFunction.SaveActiveCell("Undo Insert Equipment Quantity", rActiveCell);
+					// The amps are passed as the raw box text, not the parsed values. Validating
+					// resets text that does not parse to "0", so the formula gets a number.
+					rActiveCell.Value2 = "=EquipmentCount1('"
+						+ DBStorage.DMWorksheet
+						+ "'!" + DBStorage.DatabaseCell + ", "
+						+ tbAmpsMin.Text + ", "
+						+ tbAmpsMax.Text + ", "
+						+ UIUtil.ToExcelString(UIUtil.GetComboWithAllValue(comboDisconnect)) + ", "
+						+ UIUtil.ToExcelString(UIUtil.GetComboWithAllValue(comboVolts)) + ", "
+						+ UIUtil.ToExcelString(UIUtil.GetComboWithAllValue(comboLayerSystem)) + ")";
+				}
 			}
-
-			Connect.excelApp.ScreenUpdating = true;
+			finally
+			{
+				Connect.excelApp.ScreenUpdating = true;
+			}
 		}
 
 		/// <summary>

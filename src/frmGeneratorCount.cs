@@ -196,28 +196,34 @@ namespace brarotro
 			Excel.Range rActiveCell = Connect.excelApp.ActiveCell;
 			Connect.excelApp.ScreenUpdating = false;
 
-			if(bInsertLabel)
+			try
 			{
-				ExcelFunction.SaveActiveCell("Undo Insert Generator Label");
-				// Uses the shared panel label builder. Only the volts, kVA and layer system slots
-				// are filled, and all other slots are null.
-				rActiveCell.Value2 = UIUtil.GetPanelLabel("Generator", null, comboVolts, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, comboKVA, null, null, null, null, comboLayerSystem);
-				// When both are inserted, the formula lands one cell to the right of the label.
-				rActiveCell = rActiveCell.Offset[0, 1];
-			}
+				if(bInsertLabel)
+				{
+					ExcelFunction.SaveActiveCell("Undo Insert Generator Label");
+					// Uses the shared panel label builder. Only the volts, kVA and layer system slots
+					// are filled, and all other slots are null.
+					rActiveCell.Value2 = UIUtil.GetPanelLabel("Generator", null, comboVolts, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, comboKVA, null, null, null, null, comboLayerSystem);
+					// When both are inserted, the formula lands one cell to the right of the label.
+					rActiveCell = rActiveCell.Offset[0, 1];
+				}
 			
-			if(bInsertQuantity)
-			{
-				ExcelFunction.SaveActiveCell("Undo Insert Generator Quantity", rActiveCell);
-				// The arguments follow the mStrings order: volts, kVA, layer system.
-				rActiveCell.Value2 = "=GeneratorCount1('"
-					+ DBStorage.DMWorksheet
-					+ "'!" + DBStorage.DatabaseCell + ", "
-					+ UIUtil.ToExcelString(mStrings[0]) + ", "
-					+ UIUtil.ToExcelString(mStrings[1]) + ", "
-					+ UIUtil.ToExcelString(mStrings[2]) + ")";
+				if(bInsertQuantity)
+				{
+					ExcelFunction.SaveActiveCell("Undo Insert Generator Quantity", rActiveCell);
+					// The arguments follow the mStrings order: volts, kVA, layer system.
+					rActiveCell.Value2 = "=GeneratorCount1('"
+						+ DBStorage.DMWorksheet
+						+ "'!" + DBStorage.DatabaseCell + ", "
+						+ UIUtil.ToExcelString(mStrings[0]) + ", "
+						+ UIUtil.ToExcelString(mStrings[1]) + ", "
+						+ UIUtil.ToExcelString(mStrings[2]) + ")";
+				}
 			}
-			Connect.excelApp.ScreenUpdating = true;
+			finally
+			{
+				Connect.excelApp.ScreenUpdating = true;
+			}
 		}
 
 		private void btnInsertLabel_Click(object sender, System.EventArgs e)

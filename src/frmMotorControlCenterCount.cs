@@ -403,45 +403,50 @@ namespace brarotro
 			Excel.Range activeCell=Connect.excelApp.ActiveCell;
 			// Screen updating is turned back on at the end of this method.
 			Connect.excelApp.ScreenUpdating=false;
-			if(bInsertLabel)
+			try
 			{
-				ExcelFunction.SaveActiveCell("Undo Insert MCC Label");
-				// GetPanelLabel takes its combos by position; the null slots are properties this
-				// panel type does not use.
-				activeCell.Value=UIUtil.GetPanelLabel( "Motor Control Centers", null,				comboVolts,
-														null,			null,						null,
-														comboVerticalBusAmps, comboHorizontalBusAmps, null,
-														comboMainBreaker,						comboMounting,
-														comboNeutral,	null,						null,	
-														comboPoles,		comboLugs,					comboIGBus,	
-														null,			null,						null,	
-														null,			null,						comboAIC,
-														comboLayerSystem );
-				// With both outputs, the formula goes one column right of the label. Only this
-				// local reference moves, not Excel's selection.
-				activeCell = activeCell.get_Offset(0, 1);
-			}
+				if(bInsertLabel)
+				{
+					ExcelFunction.SaveActiveCell("Undo Insert MCC Label");
+					// GetPanelLabel takes its combos by position; the null slots are properties this
+					// panel type does not use.
+					activeCell.Value=UIUtil.GetPanelLabel( "Motor Control Centers", null,				comboVolts,
+															null,			null,						null,
+															comboVerticalBusAmps, comboHorizontalBusAmps, null,
+															comboMainBreaker,						comboMounting,
+															comboNeutral,	null,						null,	
+															comboPoles,		comboLugs,					comboIGBus,	
+															null,			null,						null,	
+															null,			null,						comboAIC,
+															comboLayerSystem );
+					// With both outputs, the formula goes one column right of the label. Only this
+					// local reference moves, not Excel's selection.
+					activeCell = activeCell.get_Offset(0, 1);
+				}
 
-			if(bInsertQuantity)
+				if(bInsertQuantity)
+				{
+					ExcelFunction.SaveActiveCell("Undo Insert MCC Quantity", activeCell);
+					// The sheet name is single-quoted so names with spaces still parse. Arguments
+					// follow the mStrings index order.
+					activeCell.Value=	"=MotorControlCenterCount1('"	+ DBStorage.DMWorksheet +	"'!"	+ DBStorage.DatabaseCell + 	", " +
+										UIUtil.ToExcelString(mStrings[ 0]) + ", " +
+										UIUtil.ToExcelString(mStrings[ 1]) + ", " +
+										UIUtil.ToExcelString(mStrings[ 2]) + ", " +
+										UIUtil.ToExcelString(mStrings[ 3]) + ", " +
+										UIUtil.ToExcelString(mStrings[ 4]) + ", " +
+										UIUtil.ToExcelString(mStrings[ 5]) + ", " +
+										UIUtil.ToExcelString(mStrings[ 6]) + ", " +
+										UIUtil.ToExcelString(mStrings[ 7]) + ", " +
+										UIUtil.ToExcelString(mStrings[ 8]) + ", " +
+										UIUtil.ToExcelString(mStrings[ 9]) + ", " +
+										UIUtil.ToExcelString(mStrings[10]) + ")";
+				}	
+			}
+			finally
 			{
-				ExcelFunction.SaveActiveCell("Undo Insert MCC Quantity", activeCell);
-				// The sheet name is single-quoted so names with spaces still parse. Arguments
-				// follow the mStrings index order.
-				activeCell.Value=	"=MotorControlCenterCount1('"	+ DBStorage.DMWorksheet +	"'!"	+ DBStorage.DatabaseCell + 	", " +
-									UIUtil.ToExcelString(mStrings[ 0]) + ", " +
-									UIUtil.ToExcelString(mStrings[ 1]) + ", " +
-									UIUtil.ToExcelString(mStrings[ 2]) + ", " +
-									UIUtil.ToExcelString(mStrings[ 3]) + ", " +
-									UIUtil.ToExcelString(mStrings[ 4]) + ", " +
-									UIUtil.ToExcelString(mStrings[ 5]) + ", " +
-									UIUtil.ToExcelString(mStrings[ 6]) + ", " +
-									UIUtil.ToExcelString(mStrings[ 7]) + ", " +
-									UIUtil.ToExcelString(mStrings[ 8]) + ", " +
-									UIUtil.ToExcelString(mStrings[ 9]) + ", " +
-									UIUtil.ToExcelString(mStrings[10]) + ")";
-			}	
-			
-			Connect.excelApp.ScreenUpdating=true;
+				Connect.excelApp.ScreenUpdating=true;
+			}
 		}
 
 		private void btnInsertLabel_Click(object sender, System.EventArgs e)

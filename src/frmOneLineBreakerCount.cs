@@ -235,32 +235,37 @@ namespace brarotro
 			Excel.Range rCurrCell = Connect.excelApp.ActiveCell;
 			Connect.excelApp.ScreenUpdating = false;
 
-			if (bInsertLabel)
+			try
 			{
-				ExcelFunction.SaveActiveCell("Undo Insert Enclosed Breaker Label");
-				rCurrCell.Value = UIUtil.GetPanelLabel("Enclosed Breakers and Disconnects",
-					comboType, comboVolts, null, null, null, null,
-					null, comboFrameSize, comboMainBreaker, comboMounting, null, comboPoles,
-					null, null, null, null, null, null,
-					null, null, null, comboAIC, comboLayerSystem);
-				rCurrCell = rCurrCell.get_Offset(0, 1);
-			}
+				if (bInsertLabel)
+				{
+					ExcelFunction.SaveActiveCell("Undo Insert Enclosed Breaker Label");
+					rCurrCell.Value = UIUtil.GetPanelLabel("Enclosed Breakers and Disconnects",
+						comboType, comboVolts, null, null, null, null,
+						null, comboFrameSize, comboMainBreaker, comboMounting, null, comboPoles,
+						null, null, null, null, null, null,
+						null, null, null, comboAIC, comboLayerSystem);
+					rCurrCell = rCurrCell.get_Offset(0, 1);
+				}
 
-			if (bInsertQuantity)
+				if (bInsertQuantity)
+				{
+					ExcelFunction.SaveActiveCell("Undo Insert Enclosed Breaker Quantity", rCurrCell);
+					rCurrCell.Value = "=OneLineBreakerCount1('" + DBStorage.DMWorksheet + "'!" + DBStorage.DatabaseCell +
+						", " + UIUtil.ToExcelString(mStrings[0]) +
+						", " + UIUtil.ToExcelString(mStrings[3]) +
+						", " + UIUtil.ToExcelString(mStrings[1]) +
+						", " + UIUtil.ToExcelString(mStrings[2]) +
+						", " + UIUtil.ToExcelString(mStrings[4]) +
+						", " + UIUtil.ToExcelString(mStrings[5]) +
+						", " + UIUtil.ToExcelString(mStrings[6]) +
+						", " + UIUtil.ToExcelString(mStrings[7]) + ")";
+				}
+			}
+			finally
 			{
-				ExcelFunction.SaveActiveCell("Undo Insert Enclosed Breaker Quantity", rCurrCell);
-				rCurrCell.Value = "=OneLineBreakerCount1('" + DBStorage.DMWorksheet + "'!" + DBStorage.DatabaseCell +
-					", " + UIUtil.ToExcelString(mStrings[0]) +
-					", " + UIUtil.ToExcelString(mStrings[3]) +
-					", " + UIUtil.ToExcelString(mStrings[1]) +
-					", " + UIUtil.ToExcelString(mStrings[2]) +
-					", " + UIUtil.ToExcelString(mStrings[4]) +
-					", " + UIUtil.ToExcelString(mStrings[5]) +
-					", " + UIUtil.ToExcelString(mStrings[6]) +
-					", " + UIUtil.ToExcelString(mStrings[7]) + ")";
+				Connect.excelApp.ScreenUpdating = true;
 			}
-
-			Connect.excelApp.ScreenUpdating = true;
 		}
 
 		private void btnInsertLabel_Click(object sender, System.EventArgs e)

@@ -289,34 +289,39 @@ namespace brarotro
 			Excel.Range rCurrCell = Connect.excelApp.ActiveCell;
 			Connect.excelApp.ScreenUpdating = false;
 
-			if (bInsertLabel)
+			try
 			{
-				ExcelFunction.SaveActiveCell("Undo Insert Panel Label");
-				rCurrCell.Value = UIUtil.GetPanelLabel("Panels",
-					comboMainDisconnect, comboVolts, null, null, comboBusAmps, null,
-					null, null, comboMainBreaker, comboMounting, comboNeutral, comboPoles,
-					null, null, comboLugs, comboIGBus, null, null,
-					null, null, null, comboAIC, comboLayerSystem);
-				rCurrCell = rCurrCell.get_Offset(0, 1);
-			}
+				if (bInsertLabel)
+				{
+					ExcelFunction.SaveActiveCell("Undo Insert Panel Label");
+					rCurrCell.Value = UIUtil.GetPanelLabel("Panels",
+						comboMainDisconnect, comboVolts, null, null, comboBusAmps, null,
+						null, null, comboMainBreaker, comboMounting, comboNeutral, comboPoles,
+						null, null, comboLugs, comboIGBus, null, null,
+						null, null, null, comboAIC, comboLayerSystem);
+					rCurrCell = rCurrCell.get_Offset(0, 1);
+				}
 
-			if (bInsertQuantity)
+				if (bInsertQuantity)
+				{
+					ExcelFunction.SaveActiveCell("Undo Insert Panel Quantity", rCurrCell);
+					rCurrCell.Value = "=OneLineDeviceCount('" + DBStorage.DMWorksheet + "'!" + DBStorage.DatabaseCell + ", \"Panel\"" +
+						", " + UIUtil.ToExcelString(mStrings[2]) +
+						", " + UIUtil.ToExcelString(mStrings[3]) +
+						", " + UIUtil.ToExcelString(mStrings[1]) +
+						", " + UIUtil.ToExcelString(mStrings[4]) +
+						", " + UIUtil.ToExcelString(mStrings[5]) +
+						", " + UIUtil.ToExcelString(mStrings[6]) +
+						", " + UIUtil.ToExcelString(mStrings[7]) +
+						", " + UIUtil.ToExcelString(mStrings[8]) +
+						", " + UIUtil.ToExcelString(mStrings[9]) +
+						", " + UIUtil.ToExcelString(mStrings[10]) + ")";
+				}
+			}
+			finally
 			{
-				ExcelFunction.SaveActiveCell("Undo Insert Panel Quantity", rCurrCell);
-				rCurrCell.Value = "=OneLineDeviceCount('" + DBStorage.DMWorksheet + "'!" + DBStorage.DatabaseCell + ", \"Panel\"" +
-					", " + UIUtil.ToExcelString(mStrings[2]) +
-					", " + UIUtil.ToExcelString(mStrings[3]) +
-					", " + UIUtil.ToExcelString(mStrings[1]) +
-					", " + UIUtil.ToExcelString(mStrings[4]) +
-					", " + UIUtil.ToExcelString(mStrings[5]) +
-					", " + UIUtil.ToExcelString(mStrings[6]) +
-					", " + UIUtil.ToExcelString(mStrings[7]) +
-					", " + UIUtil.ToExcelString(mStrings[8]) +
-					", " + UIUtil.ToExcelString(mStrings[9]) +
-					", " + UIUtil.ToExcelString(mStrings[10]) + ")";
+				Connect.excelApp.ScreenUpdating = true;
 			}
-
-			Connect.excelApp.ScreenUpdating = true;
 		}
 
 		private void btnInsertLabel_Click(object sender, System.EventArgs e)

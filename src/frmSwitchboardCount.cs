@@ -271,34 +271,39 @@ namespace brarotro
 			Excel.Range rCurrCell = Connect.excelApp.ActiveCell;
 			Connect.excelApp.ScreenUpdating = false;
 
-			if (bInsertLabel)
+			try
 			{
-				ExcelFunction.SaveActiveCell("Undo Insert Switchboard Label");
-				rCurrCell.Value = UIUtil.GetPanelLabel("Switchboards",
-					comboMainDisconnect, comboVolts, null, null, comboBusAmps, null,
-					null, null, comboMainBreaker, comboMounting, comboNeutral, null,
-					null, null, comboLugs, comboIGBus, null, null,
-					null, null, null, comboAIC, comboLayerSystem);
-				rCurrCell = rCurrCell.get_Offset(0, 1);
-			}
+				if (bInsertLabel)
+				{
+					ExcelFunction.SaveActiveCell("Undo Insert Switchboard Label");
+					rCurrCell.Value = UIUtil.GetPanelLabel("Switchboards",
+						comboMainDisconnect, comboVolts, null, null, comboBusAmps, null,
+						null, null, comboMainBreaker, comboMounting, comboNeutral, null,
+						null, null, comboLugs, comboIGBus, null, null,
+						null, null, null, comboAIC, comboLayerSystem);
+					rCurrCell = rCurrCell.get_Offset(0, 1);
+				}
 
-			if (bInsertQuantity)
+				if (bInsertQuantity)
+				{
+					ExcelFunction.SaveActiveCell("Undo Insert Switchboard Quantity", rCurrCell);
+					rCurrCell.Value = "=SwitchboardCount1('" + DBStorage.DMWorksheet + "'!" + DBStorage.DatabaseCell +
+						", " + UIUtil.ToExcelString(mStrings[2]) +
+						", " + UIUtil.ToExcelString(mStrings[3]) +
+						", " + UIUtil.ToExcelString(mStrings[0]) +
+						", " + UIUtil.ToExcelString(mStrings[1]) +
+						", " + UIUtil.ToExcelString(mStrings[4]) +
+						", " + UIUtil.ToExcelString(mStrings[5]) +
+						", " + UIUtil.ToExcelString(mStrings[6]) +
+						", " + UIUtil.ToExcelString(mStrings[7]) +
+						", " + UIUtil.ToExcelString(mStrings[8]) +
+						", " + UIUtil.ToExcelString(mStrings[9]) + ")";
+				}
+			}
+			finally
 			{
-				ExcelFunction.SaveActiveCell("Undo Insert Switchboard Quantity", rCurrCell);
-				rCurrCell.Value = "=SwitchboardCount1('" + DBStorage.DMWorksheet + "'!" + DBStorage.DatabaseCell +
-					", " + UIUtil.ToExcelString(mStrings[2]) +
-					", " + UIUtil.ToExcelString(mStrings[3]) +
-					", " + UIUtil.ToExcelString(mStrings[0]) +
-					", " + UIUtil.ToExcelString(mStrings[1]) +
-					", " + UIUtil.ToExcelString(mStrings[4]) +
-					", " + UIUtil.ToExcelString(mStrings[5]) +
-					", " + UIUtil.ToExcelString(mStrings[6]) +
-					", " + UIUtil.ToExcelString(mStrings[7]) +
-					", " + UIUtil.ToExcelString(mStrings[8]) +
-					", " + UIUtil.ToExcelString(mStrings[9]) + ")";
+				Connect.excelApp.ScreenUpdating = true;
 			}
-
-			Connect.excelApp.ScreenUpdating = true;
 		}
 
 		private void btnInsertLabel_Click(object sender, System.EventArgs e)

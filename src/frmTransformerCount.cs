@@ -217,31 +217,36 @@ namespace brarotro
 			Excel.Range rCurrCell = Connect.excelApp.ActiveCell;
 			Connect.excelApp.ScreenUpdating = false;
 
-			if (bInsertLabel)
+			try
 			{
-				ExcelFunction.SaveActiveCell("Undo Insert Transformer Label");
-				rCurrCell.Value = UIUtil.GetPanelLabel("Transformers",
-					null, null, comboVoltsPrimary, comboVoltsSecondary, null, null,
-					null, null, null, comboMounting, null, null,
-					null, null, null, null, null, comboKVA,
-					null, comboFault, comboKRated, null, comboLayerSystem);
-				rCurrCell = rCurrCell.get_Offset(0, 1);
-			}
+				if (bInsertLabel)
+				{
+					ExcelFunction.SaveActiveCell("Undo Insert Transformer Label");
+					rCurrCell.Value = UIUtil.GetPanelLabel("Transformers",
+						null, null, comboVoltsPrimary, comboVoltsSecondary, null, null,
+						null, null, null, comboMounting, null, null,
+						null, null, null, null, null, comboKVA,
+						null, comboFault, comboKRated, null, comboLayerSystem);
+					rCurrCell = rCurrCell.get_Offset(0, 1);
+				}
 
-			if (bInsertQuantity)
+				if (bInsertQuantity)
+				{
+					ExcelFunction.SaveActiveCell("Undo Insert Transformer Quantity", rCurrCell);
+					rCurrCell.Value = "=TransformerCount1('" + DBStorage.DMWorksheet + "'!" + DBStorage.DatabaseCell +
+						", " + UIUtil.ToExcelString(mStrings[0]) +
+						", " + UIUtil.ToExcelString(mStrings[1]) +
+						", " + UIUtil.ToExcelString(mStrings[2]) +
+						", " + UIUtil.ToExcelString(mStrings[3]) +
+						", " + UIUtil.ToExcelString(mStrings[4]) +
+						", " + UIUtil.ToExcelString(mStrings[5]) +
+						", " + UIUtil.ToExcelString(mStrings[6]) + ")";
+				}
+			}
+			finally
 			{
-				ExcelFunction.SaveActiveCell("Undo Insert Transformer Quantity", rCurrCell);
-				rCurrCell.Value = "=TransformerCount1('" + DBStorage.DMWorksheet + "'!" + DBStorage.DatabaseCell +
-					", " + UIUtil.ToExcelString(mStrings[0]) +
-					", " + UIUtil.ToExcelString(mStrings[1]) +
-					", " + UIUtil.ToExcelString(mStrings[2]) +
-					", " + UIUtil.ToExcelString(mStrings[3]) +
-					", " + UIUtil.ToExcelString(mStrings[4]) +
-					", " + UIUtil.ToExcelString(mStrings[5]) +
-					", " + UIUtil.ToExcelString(mStrings[6]) + ")";
+				Connect.excelApp.ScreenUpdating = true;
 			}
-
-			Connect.excelApp.ScreenUpdating = true;
 		}
 
 		private void btnInsertLabel_Click(object sender, System.EventArgs e)

@@ -298,40 +298,45 @@ namespace brarotro
             Excel.Range rCurrCell = Connect.excelApp.ActiveCell;            
             Connect.excelApp.ScreenUpdating = false;
 
-            if(bInsertLabel) 
+            try
             {
-                // The cell about to be written is saved before each write so that the matching
-                // undo entry can restore it.
-                ExcelFunction.SaveActiveCell("Undo Insert Wireway Label");
+                if(bInsertLabel) 
+                {
+                    // The cell about to be written is saved before each write so that the matching
+                    // undo entry can restore it.
+                    ExcelFunction.SaveActiveCell("Undo Insert Wireway Label");
 
-                rCurrCell.Value = UIUtil.GetPanelLabel(UIUtil.PanelNames.Wireways, 
-                    null, comboVolts, null, null, null, null, null, null, null, 
-                    comboMounting, null, null, comboTaps, null, comboLugs, 
-                    comboIGBus, null, null, null, null, null, comboAIC, comboLayerSystem); 
-                // When both are inserted, the quantity goes one column to the right of the label.
-                // When only the quantity is inserted, it goes in the active cell itself.
-                rCurrCell = rCurrCell.get_Offset(0, 1);
-			}
+                    rCurrCell.Value = UIUtil.GetPanelLabel(UIUtil.PanelNames.Wireways, 
+                        null, comboVolts, null, null, null, null, null, null, null, 
+                        comboMounting, null, null, comboTaps, null, comboLugs, 
+                        comboIGBus, null, null, null, null, null, comboAIC, comboLayerSystem); 
+                    // When both are inserted, the quantity goes one column to the right of the label.
+                    // When only the quantity is inserted, it goes in the active cell itself.
+                    rCurrCell = rCurrCell.get_Offset(0, 1);
+				}
 
-            if(bInsertQuantity) 
-            {
-                ExcelFunction.SaveActiveCell("Undo Insert Wireway Quantity", rCurrCell);
+                if(bInsertQuantity) 
+                {
+                    ExcelFunction.SaveActiveCell("Undo Insert Wireway Quantity", rCurrCell);
 
-                // The first argument is the database cell on the RENRITIA worksheet. The seven
-                // values follow in mStrings index order, which must match WirewayCount1's
-                // parameters.
-                rCurrCell.Value = 
-                    "=WirewayCount1('" + DBStorage.DMWorksheet + "'!" + DBStorage.DatabaseCell + 
-                    ", " + UIUtil.ToExcelString(mStrings[0]) + 
-                    ", " + UIUtil.ToExcelString(mStrings[1]) + 
-                    ", " + UIUtil.ToExcelString(mStrings[2]) + 
-                    ", " + UIUtil.ToExcelString(mStrings[3]) + 
-                    ", " + UIUtil.ToExcelString(mStrings[4]) + 
-                    ", " + UIUtil.ToExcelString(mStrings[5]) + 
-                    ", " + UIUtil.ToExcelString(mStrings[6]) + ") ";
+                    // The first argument is the database cell on the RENRITIA worksheet. The seven
+                    // values follow in mStrings index order, which must match WirewayCount1's
+                    // parameters.
+                    rCurrCell.Value = 
+                        "=WirewayCount1('" + DBStorage.DMWorksheet + "'!" + DBStorage.DatabaseCell + 
+                        ", " + UIUtil.ToExcelString(mStrings[0]) + 
+                        ", " + UIUtil.ToExcelString(mStrings[1]) + 
+                        ", " + UIUtil.ToExcelString(mStrings[2]) + 
+                        ", " + UIUtil.ToExcelString(mStrings[3]) + 
+                        ", " + UIUtil.ToExcelString(mStrings[4]) + 
+                        ", " + UIUtil.ToExcelString(mStrings[5]) + 
+                        ", " + UIUtil.ToExcelString(mStrings[6]) + ") ";
+                }
             }
-
-            Connect.excelApp.ScreenUpdating = true;
+            finally
+            {
+                Connect.excelApp.ScreenUpdating = true;
+            }
         }
 
 		private void btnInsertLabel_Click(object sender, System.EventArgs e)
