@@ -260,7 +260,7 @@ namespace brarotro
 				insert.Checked = true;
 
 			UIUtil ui = new UIUtil(database);
-			ui.LoadComboBox("select sDescription from tblPanel where iPanelType = " + 0 + " order by sDescription", true, comboPanel, m_sPanel);
+			ui.LoadComboBox("select sDescription from tblPanel where iPanelType = " + (int)PanelType.Panel + " order by sDescription", true, comboPanel, m_sPanel);
 			ui.LoadListBox("select iAmps from tblBreaker order by iAmps", false, lbAmps, m_sAmps);	
 			ui.LoadLayerSystem(comboLayerSystem, m_sLayerSystem);
 			cb1Pole.Checked = m_b1Pole;

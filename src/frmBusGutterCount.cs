@@ -292,7 +292,7 @@ namespace brarotro
 			UIUtil.LoadComboBox(DMConstants.BusList, comboBusAmps, mStrings[1]);
 			UIUtil.LoadComboBox(DMConstants.MountingList, comboMounting, mStrings[2]);
 			// Taps are the distinct values from panel rows with iPanelType 3.
-			ui.LoadComboBox("select distinct iTaps from tblPanel where iPanelType = " + 3, true, comboTaps, mStrings[3]);
+			ui.LoadComboBox("select distinct iTaps from tblPanel where iPanelType = " + (int)PanelType.BusGutter, true, comboTaps, mStrings[3]);
 			UIUtil.LoadComboBox(DMConstants.LugsList, comboLugs, mStrings[4]);
 			UIUtil.LoadComboBox(DMConstants.YesNoList, comboIGBus, mStrings[5]);
 			ui.LoadAIC(comboAIC, PanelType.BusGutter, mStrings[6]);

@@ -267,7 +267,7 @@ namespace brarotro
                 insert.Checked = true;
             }
             UIUtil util = new UIUtil(database);
-            util.LoadComboBox("select sDescription from tblPanel where iPanelType = " + 8 + " order by sDescription", true, comboPanel, m_sPanel);
+            util.LoadComboBox("select sDescription from tblPanel where iPanelType = " + (int)PanelType.MCC + " order by sDescription", true, comboPanel, m_sPanel);
 			UIUtil.LoadListBox(DMConstants.MCCStarterSizeList, lbSize, m_sSize);
             util.LoadLayerSystem(comboLayerSystem, m_sLayerSystem);
             cb1Pole.Checked = m_b1Pole;

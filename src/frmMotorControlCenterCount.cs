@@ -373,7 +373,7 @@ namespace brarotro
 			util.LoadMainBreakerList(comboMainBreaker, mStrings[ 3]);
 			UIUtil.LoadComboBox(DMConstants.MountingList, comboMounting,			mStrings[ 4]);
 			UIUtil.LoadComboBox(DMConstants.NeutralList,  comboNeutral,				mStrings[ 5]);
-			util.LoadComboBox("select distinct iTaps from tblPanel where iPanelType = " + 8, true, comboPoles, mStrings[ 6]);
+			util.LoadComboBox("select distinct iTaps from tblPanel where iPanelType = " + (int)PanelType.MCC, true, comboPoles, mStrings[ 6]);
 			UIUtil.LoadComboBox(DMConstants.LugsList,	 comboLugs,					mStrings[ 7]);
 			UIUtil.LoadComboBox(DMConstants.YesNoList,	 comboIGBus,				mStrings[ 8]);
 			util.LoadAIC(comboAIC, PanelType.MCC,										mStrings[ 9]);

@@ -215,7 +215,7 @@ namespace brarotro
 			UIUtil.LoadComboBox(DMConstants.BusList, comboFrameSize, mStrings[1]);
 			ui.LoadMainBreakerList(comboMainBreaker, mStrings[2]);
 			UIUtil.LoadComboBox(DMConstants.VoltsList, comboVolts, mStrings[3]);
-			ui.LoadComboBox("select distinct iPoles from tblPanel where iPanelType = 4 order by iPoles", true, comboPoles, mStrings[4]);
+			ui.LoadComboBox("select distinct iPoles from tblPanel where iPanelType = " + (int)PanelType.Breaker + " order by iPoles", true, comboPoles, mStrings[4]);
 			UIUtil.LoadComboBox(DMConstants.MountingList, comboMounting, mStrings[5]);
 			ui.LoadAIC(comboAIC, PanelType.Breaker, mStrings[6]);
 			ui.LoadLayerSystem(comboLayerSystem, mStrings[7]);

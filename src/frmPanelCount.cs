@@ -265,7 +265,7 @@ namespace brarotro
 			UIUtil.LoadComboBox(DMConstants.BusList, comboBusAmps, mStrings[3]);
 			UIUtil.LoadComboBox(DMConstants.MountingList, comboMounting, mStrings[4]);
 			UIUtil.LoadComboBox(DMConstants.NeutralList, comboNeutral, mStrings[5]);
-			ui.LoadComboBox("select distinct iPoles from tblPanel where iPanelType = 0 order by iPoles", true, comboPoles, mStrings[6]);
+			ui.LoadComboBox("select distinct iPoles from tblPanel where iPanelType = " + (int)PanelType.Panel + " order by iPoles", true, comboPoles, mStrings[6]);
 			UIUtil.LoadComboBox(DMConstants.LugsList, comboLugs, mStrings[7]);
 			UIUtil.LoadComboBox(DMConstants.YesNoList, comboIGBus, mStrings[8]);
 			ui.LoadAIC(comboAIC, PanelType.Panel, mStrings[9]);

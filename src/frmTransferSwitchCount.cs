@@ -214,7 +214,7 @@ namespace brarotro
 			UIUtil.LoadComboBox(DMConstants.TSList, comboType, mStrings[0]);
 			UIUtil.LoadComboBox(DMConstants.VoltsList, comboVolts, mStrings[1]);
 			UIUtil.LoadComboBox(DMConstants.BusList, comboBusAmps, mStrings[2]);
-			ui.LoadComboBox("select distinct iPoles from tblPanel where iPanelType = 6 order by iPoles", true, comboPoles, mStrings[3]);
+			ui.LoadComboBox("select distinct iPoles from tblPanel where iPanelType = " + (int)PanelType.TS + " order by iPoles", true, comboPoles, mStrings[3]);
 			UIUtil.LoadComboBox(DMConstants.NeutralList, comboNeutral, mStrings[4]);
 			UIUtil.LoadComboBox(DMConstants.MountingList, comboMounting, mStrings[5]);
 			ui.LoadAIC(comboAIC, PanelType.TS, mStrings[6]);

@@ -274,7 +274,7 @@ namespace brarotro
             // Taps are read from tblPanel instead of a fixed list, so only values stored there for
             // iPanelType 2 are offered.
             util.LoadComboBox("select distinct iTaps from tblPanel where iPanelType = " + 
-                2, true, comboTaps, mStrings[2]);
+                (int)PanelType.Wireway, true, comboTaps, mStrings[2]);
             UIUtil.LoadComboBox(DMConstants.LugsList, comboLugs, mStrings[3]);
             UIUtil.LoadComboBox(DMConstants.YesNoList, comboIGBus, mStrings[4]);
             util.LoadAIC(comboAIC, PanelType.Wireway, mStrings[5]);
