@@ -511,7 +511,7 @@ namespace brarotro
 		/// </summary>
 		private static void HideAndPrint()
 		{
-			Excel.Workbook wb = (Excel.Workbook) excelApp.ActiveWorkbook;
+			Excel.Workbook wb = excelApp.ActiveWorkbook;
 			Excel.Worksheet wsElec = DBStorage.GetElecWorksheet(wb, false);
 			if (wsElec != null)
 			{
@@ -562,7 +562,7 @@ namespace brarotro
 
 		public static string GetDB()
 		{
-			Excel.Worksheet wsElec = GetElecWorksheet((Excel.Workbook) Connect.excelApp.ActiveWorkbook, false);
+			Excel.Worksheet wsElec = GetElecWorksheet(Connect.excelApp.ActiveWorkbook, false);
 			if (wsElec != null)
 			{
 				// The cast assumes the cell holds text or is empty; an empty cell reads as "", no
@@ -581,7 +581,7 @@ namespace brarotro
 			// The active sheet is kept so it can be reactivated at the end, because creating
 			// the settings sheet makes the new sheet active.
 			Excel.Worksheet wsCurr = (Excel.Worksheet) Connect.excelApp.ActiveSheet;
-			Excel.Worksheet wsElec = GetElecWorksheet((Excel.Workbook) Connect.excelApp.ActiveWorkbook, true);
+			Excel.Worksheet wsElec = GetElecWorksheet(Connect.excelApp.ActiveWorkbook, true);
 			object currValue = wsElec.get_Range(DBStorage.DatabaseCell, DBStorage.DatabaseCell).Value;
 			// The confirm prompt appears only when the cell already holds a string; a number or an
 			// empty cell goes straight to the file dialog.
@@ -615,7 +615,7 @@ namespace brarotro
 					// The worksheet is fetched again rather than reusing wsElec, but with create
 					// true it returns the same sheet that exists by now; a cancelled dialog leaves
 					// the stored path as it was.
-					GetElecWorksheet((Excel.Workbook) Connect.excelApp.ActiveWorkbook, true).get_Range(
+					GetElecWorksheet(Connect.excelApp.ActiveWorkbook, true).get_Range(
 						DBStorage.DatabaseCell, 
 						DBStorage.DatabaseCell).Value = myOpenFileDialog.FileName;
 				}

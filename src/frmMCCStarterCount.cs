@@ -291,7 +291,7 @@ namespace brarotro
 
             // Captured before inserting because each pole pass selects its own new range.
             // Reselecting it at the end returns the user to where they started.
-            Excel.Range activeCell = ((Excel._Application)Connect.excelApp).ActiveCell;
+            Excel.Range activeCell = Connect.excelApp.ActiveCell;
 
             // One pass per checked pole count, in 1, 2, 3 order. With none checked, nothing is
             // written.

@@ -351,9 +351,6 @@ namespace brarotro
             else
                 sloadType = "Calculated";
 
-            Excel.Range selectCell = 
-                  (Excel.Range) Connect.excelApp.ActiveCell;
-
 		    // The device name and the load kind are added as pre-variables in that order, and
 		    // "KVA" is given as sAllValue. Changing the order changes what InsertCells receives.
 		    InsertCells mylabel = new InsertCells(bInsertLabel, bInsertQuantity, 

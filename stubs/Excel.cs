@@ -39,12 +39,7 @@ namespace Microsoft.Office.Interop.Excel
 
 	public delegate void AppEvents_WorkbookActivateEventHandler(Workbook Wb);
 
-	public interface _Application
-	{
-		Range ActiveCell { get; }
-	}
-
-	public class Application : _Application
+	public class Application
 	{
 		public event AppEvents_WorkbookActivateEventHandler WorkbookActivate;
 
