@@ -146,7 +146,7 @@ namespace brarotro
                     qtyCell = Connect.excelApp.ActiveCell;
                 // This is the last used column of the sheet, not of the row. For example, if the
                 // used range ends in column H, 8 cells are copied for each inserted row.
-                long test = Connect.excelApp.ActiveCell.EntireRow.SpecialCells(Excel.XlCellType.xlCellTypeLastCell,
+                long lastColumn = Connect.excelApp.ActiveCell.EntireRow.SpecialCells(Excel.XlCellType.xlCellTypeLastCell,
                     Type.Missing).Column;
 
                 Excel.Range oldCell = null;
@@ -173,7 +173,7 @@ namespace brarotro
                             Excel.Range fromCell = oldCell.get_Offset(-1, 0);
                             labelCell = labelCell.get_Offset(-1, 0);
                             qtyCell = qtyCell.get_Offset(-1, 0);
-                            for(int j = 1; j <= test; j++)
+                            for(int j = 1; j <= lastColumn; j++)
                             {
                                 Excel.Range dest = 
                                     (Excel.Range) ((Excel.Worksheet) Connect.excelApp.ActiveSheet).Cells[fromCell.Row,j];
