@@ -295,10 +295,10 @@ namespace brarotro
 			if (bInsert)
 			{
                 // A fresh InsertCells is built for each pole count.
-                InsertCells insert = new InsertCells(bInsertLabel, bInsertQuantity, DMConstants.m_bOverwrite, this.lbAmps, m_sAmps, "BreakerCount1");
-				insert.AddPreVariable(UIUtil.GetComboWithAllValue(comboPanel));	
-				insert.AddPreVariable(sPoles);
-				insert.AddPostVariable(UIUtil.GetComboWithAllValue(comboLayerSystem));
+                InsertCells inserter = new InsertCells(bInsertLabel, bInsertQuantity, DMConstants.m_bOverwrite, this.lbAmps, m_sAmps, "BreakerCount1");
+				inserter.AddPreVariable(UIUtil.GetComboWithAllValue(comboPanel));	
+				inserter.AddPreVariable(sPoles);
+				inserter.AddPostVariable(UIUtil.GetComboWithAllValue(comboLayerSystem));
 							
 				System.Text.StringBuilder sPrefix = new System.Text.StringBuilder("");
 				// Example: panel LP1 and 2 poles give "Panel LP1, 2 Pole, ". An empty panel value
@@ -306,16 +306,16 @@ namespace brarotro
 				if (UIUtil.GetComboWithAllValue(comboPanel) != "")
 					sPrefix.Append("Panel " + UIUtil.GetComboWithAllValue(comboPanel) + ", ");
 				sPrefix.Append(sPoles + " Pole, ");
-				insert.SetLabelPrefix(sPrefix.ToString());
+				inserter.SetLabelPrefix(sPrefix.ToString());
 				
 				System.Text.StringBuilder sSuffix = new System.Text.StringBuilder(" A");
 				// Tested against the saved raw text, not GetComboWithAllValue. The suffix is " A"
 				// for <All>, else " A, " plus the layer system.
 				if (m_sLayerSystem != "<All>")
 					sSuffix.Append(", " + m_sLayerSystem);
-				insert.SetLabelSuffix(sSuffix.ToString());
+				inserter.SetLabelSuffix(sSuffix.ToString());
 				
-				Range rngAfter = insert.DoInsert();
+				Range rngAfter = inserter.DoInsert();
 				rngAfter.Select();				
 			}	
 		}			

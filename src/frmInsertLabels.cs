@@ -117,8 +117,8 @@ namespace brarotro
 		{
 			// The list allows extended multi-selection, so several labels can be inserted in one
 			// click.
-			InsertCells i = new InsertCells(true, false, true, m_labelList, m_list, "");
-			i.DoInsert();
+			InsertCells inserter = new InsertCells(true, false, true, m_labelList, m_list, "");
+			inserter.DoInsert();
 		}
 	}
 }

@@ -273,11 +273,11 @@ namespace brarotro
             else
                 insert.Checked = true;
 
-            UIUtil _DM = new UIUtil(database);
-            _DM.LoadListBox("select sDescription from tblDwgJbox order by iSortOrder",false,lbJboxTypes,m_sJboxTypes);
-            _DM.LoadFloorsAndRooms(lbFloors, mFloors, lbRooms, mRooms);
-            _DM.LoadComboBox("select distinct sDrawing from tblJbox order by sDrawing", true, comboDrawing, mDrawing);
-            _DM.LoadLayerSystem(comboLayerSystem, mLayerSystem);
+            UIUtil ui = new UIUtil(database);
+            ui.LoadListBox("select sDescription from tblDwgJbox order by iSortOrder",false,lbJboxTypes,m_sJboxTypes);
+            ui.LoadFloorsAndRooms(lbFloors, mFloors, lbRooms, mRooms);
+            ui.LoadComboBox("select distinct sDrawing from tblJbox order by sDrawing", true, comboDrawing, mDrawing);
+            ui.LoadLayerSystem(comboLayerSystem, mLayerSystem);
         }
 
         /// <summary>
@@ -291,16 +291,16 @@ namespace brarotro
             mLayerSystem = UIUtil.GetComboWithAllValue(comboLayerSystem);
             DMConstants.m_bOverwrite = overwrite.Checked;
             
-            InsertCells _DM = new InsertCells(bInsertLabel, bInsertQuantity, DMConstants.m_bOverwrite,
+            InsertCells inserter = new InsertCells(bInsertLabel, bInsertQuantity, DMConstants.m_bOverwrite,
                                               lbJboxTypes, m_sJboxTypes, "JBoxCount1");
             // Values follow the query name in a fixed sequence: drawing, layer system, then the
             // floor and room lists. The light fixture dialog adds its exempt flag and lighting
             // group between these, so each sequence belongs to its own query name.
-            _DM.AddPostVariable(mDrawing);
-            _DM.AddPostVariable(mLayerSystem);
-            _DM.AddPostListBoxVariables(lbFloors, mFloors, "FLOOR:");
-            _DM.AddPostListBoxVariables(lbRooms, mRooms, "ROOM:");
-            _DM.DoInsert();
+            inserter.AddPostVariable(mDrawing);
+            inserter.AddPostVariable(mLayerSystem);
+            inserter.AddPostListBoxVariables(lbFloors, mFloors, "FLOOR:");
+            inserter.AddPostListBoxVariables(lbRooms, mRooms, "ROOM:");
+            inserter.DoInsert();
         }
 
         /// <summary>

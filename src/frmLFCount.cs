@@ -333,15 +333,15 @@ namespace brarotro
 
 			m_controlExempt.Checked = mExempt;
 
-			UIUtil _DM = new UIUtil(database);
-			_DM.LoadListBox("select LF_KEY from tblLtgS order by LF_KEY",false,callouts,mCallouts);
-			_DM.LoadFloorsAndRooms(lbFloors, mFloors, lbRooms, mRooms);
-			_DM.LoadComboBox("select distinct sDrawing from tblLtgL order by sDrawing", true, comboDrawing, mDrawing);
-			_DM.LoadLayerSystem(comboLayerSystem, mLayerSystem);
+			UIUtil ui = new UIUtil(database);
+			ui.LoadListBox("select LF_KEY from tblLtgS order by LF_KEY",false,callouts,mCallouts);
+			ui.LoadFloorsAndRooms(lbFloors, mFloors, lbRooms, mRooms);
+			ui.LoadComboBox("select distinct sDrawing from tblLtgL order by sDrawing", true, comboDrawing, mDrawing);
+			ui.LoadLayerSystem(comboLayerSystem, mLayerSystem);
 			// LoadComboBox has already placed its first entry, and the extra choice goes right
 			// after it, so [first, A, B] becomes [first, <Not in a Group>, A, B]. Insert throws if
 			// the combo is still empty, so this needs that first entry to exist.
-			_DM.LoadComboBox("select sName from tblLtgGroup order by sName", true, comboLightingGroup, mLtgGroup);
+			ui.LoadComboBox("select sName from tblLtgGroup order by sName", true, comboLightingGroup, mLtgGroup);
 			comboLightingGroup.Items.Insert(1, "<Not in a Group>");
 			// The entry is added after LoadComboBox has tried to select mLtgGroup, so a saved
 			// "<Not in a Group>" has to be selected here by hand. This text must match the literal
@@ -381,17 +381,17 @@ namespace brarotro
             // fills rather than from the controls.
             saveDialogSettings();
 		    
-            InsertCells _DM = new InsertCells(bInsertLabel, bInsertQuantity, DMConstants.m_bOverwrite,
+            InsertCells inserter = new InsertCells(bInsertLabel, bInsertQuantity, DMConstants.m_bOverwrite,
                                               callouts, mCallouts, "LightFixtureCount2");
-            _DM.AddPostVariable(mDrawing);
-            _DM.AddPostVariable(mLayerSystem);
+            inserter.AddPostVariable(mDrawing);
+            inserter.AddPostVariable(mLayerSystem);
             // The exempt flag and lighting group sit between layer system and floors. Keep this
             // sequence for this query name.
-            _DM.AddPostBool(mExempt);
-            _DM.AddPostVariable(mLtgGroup);
-            _DM.AddPostListBoxVariables(lbFloors, mFloors, "FLOOR:");
-            _DM.AddPostListBoxVariables(lbRooms, mRooms, "ROOM:");
-            _DM.DoInsert();
+            inserter.AddPostBool(mExempt);
+            inserter.AddPostVariable(mLtgGroup);
+            inserter.AddPostListBoxVariables(lbFloors, mFloors, "FLOOR:");
+            inserter.AddPostListBoxVariables(lbRooms, mRooms, "ROOM:");
+            inserter.DoInsert();
 		}
 
 		#endregion

@@ -306,11 +306,11 @@ namespace brarotro
         {
             if (bInsert)
             {
-                InsertCells insert = new InsertCells(bInsertLabel, bInsertQuantity, m_bOverwrite, lbSize, m_sSize, "MCCStarterCount1");
+                InsertCells inserter = new InsertCells(bInsertLabel, bInsertQuantity, m_bOverwrite, lbSize, m_sSize, "MCCStarterCount1");
 
-                insert.AddPreVariable(UIUtil.GetComboWithAllValue(comboPanel));
-                insert.AddPreVariable(sPoles);
-                insert.AddPostVariable(UIUtil.GetComboWithAllValue(comboLayerSystem));
+                inserter.AddPreVariable(UIUtil.GetComboWithAllValue(comboPanel));
+                inserter.AddPreVariable(sPoles);
+                inserter.AddPostVariable(UIUtil.GetComboWithAllValue(comboLayerSystem));
 
                 // Example: panel "A" with 3 poles gives "MCC A, 3 Pole, Starter Type ". With an
                 // empty panel value the MCC part is dropped.
@@ -322,15 +322,15 @@ namespace brarotro
                 }
                 sLabel.Append(sPoles + " Pole, Starter Type ");
 
-                insert.SetLabelPrefix(sLabel.ToString());
+                inserter.SetLabelPrefix(sLabel.ToString());
 
                 // The suffix is added only when a specific layer system is chosen, not "<All>".
                 if (m_sLayerSystem != "<All>")
                 {
-                    insert.SetLabelSuffix(", " + m_sLayerSystem);
+                    inserter.SetLabelSuffix(", " + m_sLayerSystem);
                 }
 
-                Excel.Range toSelect = insert.DoInsert();
+                Excel.Range toSelect = inserter.DoInsert();
                 toSelect.Select();
 
             }

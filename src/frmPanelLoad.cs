@@ -353,12 +353,12 @@ namespace brarotro
 
 		    // The device name and the load kind are added as pre-variables in that order, and
 		    // "KVA" is given as sAllValue. Changing the order changes what InsertCells receives.
-		    InsertCells mylabel = new InsertCells(bInsertLabel, bInsertQuantity, 
+		    InsertCells inserter = new InsertCells(bInsertLabel, bInsertQuantity, 
                 DMConstants.m_bOverwrite, listLoadType, mLoadTypes, "PanelLoad1");
-            mylabel.AddPreVariable(mDevice);
-            mylabel.AddPreVariable(sloadType);
-            mylabel.sAllValue = "KVA";
-            mylabel.DoInsert();
+            inserter.AddPreVariable(mDevice);
+            inserter.AddPreVariable(sloadType);
+            inserter.sAllValue = "KVA";
+            inserter.DoInsert();
         }
 
         private void btnInsertLabel_Click(object sender, System.EventArgs e)

@@ -246,7 +246,7 @@ namespace brarotro
             // DMConstants.m_bOverwrite, not the controls.
             saveDialogSettings ();
 
-            InsertCells insertCells = new InsertCells ( bInsertLabel
+            InsertCells inserter = new InsertCells ( bInsertLabel
                                                       , bInsertQuantity
 												      , DMConstants.m_bOverwrite
                                                       , this.m_callouts
@@ -257,13 +257,13 @@ namespace brarotro
             // lighting groups are included. Other attributes pass no extra argument.
             if( m_attribute == "Area (Including Lighting Groups)" )
             {
-                insertCells.AddPostBool( true );
+                inserter.AddPostBool( true );
             }
             else if( m_attribute == "Area (Not Including Lighting Groups)" )
             {
-                insertCells.AddPostBool( false );
+                inserter.AddPostBool( false );
             }
-            insertCells.DoInsert ();
+            inserter.DoInsert ();
         }
 
 		/// <summary>

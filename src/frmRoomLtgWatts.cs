@@ -239,7 +239,7 @@ namespace brarotro
             // statics, not the controls.
             saveDialogSettings ();
 
-            InsertCells insertCells = new InsertCells ( bInsertLabel
+            InsertCells inserter = new InsertCells ( bInsertLabel
                                                       , bInsertQuantity
 												      , DMConstants.m_bOverwrite
                                                       , this.m_callouts
@@ -247,8 +247,8 @@ namespace brarotro
                                                       , "RoomLtgWatts1");
             // The chosen group name, or the literal "<Not in a Group>" text, goes in as the extra
             // argument after RoomLtgWatts1.
-            insertCells.AddPostVariable( ltgGroup );
-            insertCells.DoInsert ();
+            inserter.AddPostVariable( ltgGroup );
+            inserter.DoInsert ();
         }
 
 		/// <summary>

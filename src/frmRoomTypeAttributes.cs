@@ -238,7 +238,7 @@ namespace brarotro
             // DMConstants.m_bOverwrite, not the controls.
             saveDialogSettings ();
 
-            InsertCells insertCells = new InsertCells ( bInsertLabel
+            InsertCells inserter = new InsertCells ( bInsertLabel
 													  , bInsertQuantity
                                                       , DMConstants.m_bOverwrite
                                                       , this.m_callouts
@@ -249,13 +249,13 @@ namespace brarotro
             // lighting groups are included.
             if( m_attribute == "Area (Including Lighting Groups)" )
             {
-                insertCells.AddPostBool( true );
+                inserter.AddPostBool( true );
             }
             else if( m_attribute == "Area (Not Including Lighting Groups)" )
             {
-                insertCells.AddPostBool( false );
+                inserter.AddPostBool( false );
             }
-            insertCells.DoInsert ();
+            inserter.DoInsert ();
         }
 
 		/// <summary>

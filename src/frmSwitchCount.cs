@@ -306,15 +306,15 @@ namespace brarotro
         {
             saveDialogSettings();
 
-            InsertCells mylabel = new InsertCells(bInsertLabel, bInsertQuantity, 
+            InsertCells inserter = new InsertCells(bInsertLabel, bInsertQuantity, 
                 DMConstants.m_bOverwrite, callouts, mCallouts, "SwitchCount1");
             // The filters are added as post-variables in a fixed order: drawing, layer system,
             // floors, then rooms. Floors and rooms are tagged with "FLOOR:" and "ROOM:".
-            mylabel.AddPostVariable(mDrawing);
-            mylabel.AddPostVariable(mLayerSystem);
-            mylabel.AddPostListBoxVariables(lbFloors, mFloors, "FLOOR:");
-            mylabel.AddPostListBoxVariables(lbRooms, mRooms, "ROOM:");
-            mylabel.DoInsert();
+            inserter.AddPostVariable(mDrawing);
+            inserter.AddPostVariable(mLayerSystem);
+            inserter.AddPostListBoxVariables(lbFloors, mFloors, "FLOOR:");
+            inserter.AddPostListBoxVariables(lbRooms, mRooms, "ROOM:");
+            inserter.DoInsert();
         }
 
         #endregion
